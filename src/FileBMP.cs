@@ -575,7 +575,7 @@ LoadHeightmap(string zFilespec, Heightmap hmHmap)
 					R = br.ReadByte();
 					A = br.ReadByte();
 
-					baPalette[n] = (byte)((float)R * 0.30 + (float)G * 0.59 + (float)B * 0.11);
+					baPalette[n] = (byte)((R * 30 + G * 59 + B * 11) / 100);
 				}
 			}
 			else {
@@ -585,7 +585,7 @@ LoadHeightmap(string zFilespec, Heightmap hmHmap)
 					G = br.ReadByte();
 					R = br.ReadByte();
 
-					baPalette[n] = (byte)((float)R * 0.30 + (float)G * 0.59 + (float)B * 0.11);
+					baPalette[n] = (byte)((R * 30 + G * 59 + B * 11) / 100);
 				}
 			}
 		}
@@ -629,7 +629,7 @@ LoadHeightmap(string zFilespec, Heightmap hmHmap)
 						A = br.ReadByte();
 						G = br.ReadByte();
 						B = br.ReadByte();
-						v = (ushort)((float)B * 0.30 + (float)G * 0.59 + (float)A * 0.11);
+						v = (ushort)((B * 30 + G * 59 + A * 11) / 100);
 						if (m_fAutoScale)
 							v *= 256;
 						hmHmap.Array[i * m_iWidth + k] = v;
@@ -640,7 +640,7 @@ LoadHeightmap(string zFilespec, Heightmap hmHmap)
 						G = br.ReadByte();
 						R = br.ReadByte();
 						A = br.ReadByte();
-						v = (ushort)((float)R * 0.30 + (float)G * 0.59 + (float)B * 0.11);
+						v = (ushort)((R * 30 + G * 59 + B * 11) / 100);
 						if (m_fAutoScale)
 							v *= 256;
 						hmHmap.Array[i * m_iWidth + k] = v;

@@ -632,7 +632,7 @@ namespace HMCS
                         // Reuses the red table as the gray lookup. The weights sum to 1.0, so the
                         // result never exceeds 255. For example, pure red (255, 0, 0) gives 76.5,
                         // which truncates to 76.
-                        pcRed[i] = (byte)(pcRed[i] * 0.3 + pcGrn[i] * 0.59 + pcBlu[i] * 0.11);
+                        pcRed[i] = (byte)((pcRed[i] * 30 + pcGrn[i] * 59 + pcBlu[i] * 11) / 100);
                     }
 
                     y = 0;
@@ -695,7 +695,7 @@ namespace HMCS
                                 cB = br.ReadByte();
                                 // Same luma weights as the palette path. White (255, 255, 255)
                                 // gives 255, or 65280 after scaling.
-                                usPixel = (ushort)(cR * 0.3 + cG * 0.59 + cB * 0.11);   //  0.30R + 0.59G + 0.11B
+                                usPixel = (ushort)((cR * 30 + cG * 59 + cB * 11) / 100);   //  0.30R + 0.59G + 0.11B
                                 if (m_fAutoScale) usPixel *= 256;           //  optionally scale value from eight to sixteen bits
                                 hmHmap.Array[y * m_iWidth + x1] = usPixel;  //  to heightmap data
                             }

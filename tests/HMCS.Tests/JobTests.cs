@@ -1,0 +1,344 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace HMCS.Tests
+{
+    /// <summary>One test for each job of the program, started from formMain as a user starts it.</summary>
+    public class JobTests
+    {
+        static int[] Samples(formMain form)
+        {
+            return Ui.Map(form).Array.Select(v => (int)v).ToArray();
+        }
+
+        /// <summary>Opens a 3 x 2 G16 map through formMain, as File > Open with filter 2 does.</summary>
+        static formMain StartWith(params int[] values)
+        {
+            formMain form = Ui.Start();
+            Ui.Call(form, "FileOpenFile", 2, Ui.Bmp("map.bmp", 3, 2, 16, values));
+            return form;
+        }
+
+        [Fact]
+        public void StartShowsEmptyMainWindow()
+        {
+            using (formMain form = Ui.Start())
+            {
+                Assert.Equal("HMCS", form.Text);
+                Assert.Equal(new[] { "&File", "&View", "&Adjust", "&Help" },
+                    Ui.Get<MenuStrip>(form, "menuStripMain").Items.Cast<ToolStripItem>().Select(i => i.Text));
+                Assert.Equal(13, Ui.Get<ToolStrip>(form, "toolStripMain").Items.Count);
+                Assert.Equal("HMCS Version 2.0", Ui.Status(form, "Info"));
+                Assert.Equal("0MB", Ui.Status(form, "FileSize"));
+                Assert.Equal("0 x 0", Ui.Status(form, "Resolution"));
+                Assert.Equal("Low: 0  High: 0", Ui.Status(form, "Altitude"));
+                Assert.False(Ui.Drawn(form, "panelViewportFront"));
+            }
+        }
+
+        [Fact]
+        public void OpenBmp8And24Bit()
+        {
+            int[] gray = { 0, 5, 16, 128, 200, 255 };
+            foreach (int iBits in new[] { 8, 24 })
+            {
+                using (formMain form = Ui.Start())
+                {
+                    Ui.Call(form, "FileOpenFile", 1, Ui.Bmp("gray" + iBits + ".bmp", 3, 2, iBits, gray));
+                    Assert.Equal("Windows Bitmap", Ui.Status(form, "Info"));
+                    Assert.Equal("HMCS - gray" + iBits, form.Text);
+                    Assert.Equal("3 x 2", Ui.Status(form, "Resolution"));
+                    Assert.Equal("12 bytes", Ui.Status(form, "FileSize"));
+                    Assert.Equal("Low: 0  High: 65280", Ui.Status(form, "Altitude"));
+                    Assert.Equal(gray.Select(v => v * 256), Samples(form));
+                    Assert.True(Ui.Drawn(form, "panelViewportMain") && Ui.Drawn(form, "panelViewportFront") && Ui.Drawn(form, "panelViewportPerspective"));
+                }
+            }
+        }
+
+        [Fact]
+        public void OpenG16BmpKeeps16BitSamples()
+        {
+            using (formMain form = StartWith(0, 1, 0x1234, 40000, 65535, 7))
+            {
+                Assert.Equal("Windows Bitmap G16", Ui.Status(form, "Info"));
+                Assert.Equal(new[] { 0, 1, 0x1234, 40000, 65535, 7 }, Samples(form));
+            }
+        }
+
+        [Fact]
+        public void OpenRawAsksSizeAndAcceptsOnlyMatchingOne()
+        {
+            string zPath = Ui.Temp("map.r16");
+            File.WriteAllBytes(zPath, Enumerable.Range(0, 12).SelectMany(i => BitConverter.GetBytes((ushort)(i * 1000))).ToArray());
+            File.WriteAllText(Path.ChangeExtension(zPath, "rpl"), "width\t6\nheight\t2\ndata-type\tunsigned\ndata-length\t2\nbyte-order\tlittle-endian\n");
+            using (formMain form = Ui.Start())
+            {
+                using (new Modals(f =>
+                {
+                    Ui.Get<NumericUpDown>(f, "numericUpDownWidth").Value = 5;
+                    Ui.Click(f, "buttonOK");
+                    Assert.True(f.Visible);
+                    Ui.Get<NumericUpDown>(f, "numericUpDownWidth").Value = 6;
+                    Ui.Get<NumericUpDown>(f, "numericUpDownHeight").Value = 2;
+                    Ui.Click(f, "buttonOK");
+                }))
+                {
+                    Ui.Call(form, "FileOpenFile", 3, zPath);
+                }
+                Assert.Equal("Raw", Ui.Status(form, "Info"));
+                Assert.Equal("6 x 2", Ui.Status(form, "Resolution"));
+                Assert.Equal(Enumerable.Range(0, 12).Select(i => i * 1000), Samples(form));
+            }
+        }
+
+        [Fact]
+        public void OpenTerragen()
+        {
+            using (formMain form = Ui.Start())
+            {
+                string zPath = Ui.Temp("map.ter");
+                Assert.True(new FileTER().SaveHeightmap(zPath, Ui.Map(3, 3, 0, 1, 2, 3, 32768, 5, 6, 7, 65535)));
+                Ui.Call(form, "FileOpenFile", 4, zPath);
+                Assert.Equal("Terragen Heightmap", Ui.Status(form, "Info"));
+                Assert.Equal(new[] { 0, 1, 2, 3, 32768, 5, 6, 7, 65535 }, Samples(form));
+            }
+        }
+
+        [Fact]
+        public void OpenTif8And16And24Bit()
+        {
+            using (formMain form = Ui.Start())
+            {
+                Ui.Call(form, "FileOpenFile", 5, Ui.Data("gray8.tif"));
+                Assert.Equal("Tag Image File Format", Ui.Status(form, "Info"));
+                Assert.Equal(new[] { 0, 1, 2, 3, 4, 16, 32, 64, 128, 255, 5, 10, 20, 40, 80 }.Select(v => v * 256), Samples(form));
+                // One row per strip.
+                Ui.Call(form, "FileOpenFile", 5, Ui.Data("gray16.tif"));
+                Assert.Equal(new[] { 0, 1, 4660, 65535, 256, 2, 3, 4, 5, 6, 100, 200, 300, 400, 500 }, Samples(form));
+                // Gray 128, red, white, green, blue and gray 5 weighted 0.30R + 0.59G + 0.11B.
+                Ui.Call(form, "FileOpenFile", 5, Ui.Data("rgb24.tif"));
+                Assert.Equal("3 x 2", Ui.Status(form, "Resolution"));
+                Assert.Equal(new[] { 128, 76, 255, 150, 28, 5 }.Select(v => v * 256), Samples(form));
+            }
+        }
+
+        [Fact]
+        public void OpenAnyFileTakesFormatFromExtensionAndRefusesBadFiles()
+        {
+            string zUnknown = Ui.Temp("map.xyz");
+            File.WriteAllText(zUnknown, "data");
+            string zEmpty = Ui.Temp("empty.bmp");
+            File.WriteAllBytes(zEmpty, new byte[0]);
+            using (formMain form = Ui.Start())
+            {
+                using (Modals modals = new Modals(Modals.Choose(zUnknown, 6), Modals.Reply(DialogResult.OK),
+                    Modals.Choose(zEmpty, 6), Modals.Reply(DialogResult.OK),
+                    Modals.Choose(Ui.Bmp("wide.bmp", 514, 1, 8, new int[514]), 6), Modals.Reply(DialogResult.OK)))
+                {
+                    for (int i = 0; i < 3; i++) Ui.Click(form, "menuStripMainItemFileOpen");
+                    Assert.Equal("Unknown Heightmap Image Format", modals.Seen[1]);
+                    Assert.Equal("File doesn't contain any data.", modals.Seen[3]);
+                    Assert.StartsWith("Unsupported image length", modals.Seen[5]);
+                }
+                Assert.Equal("HMCS", form.Text);
+                Assert.Equal("0 x 0", Ui.Status(form, "Resolution"));
+
+                using (new Modals(Modals.Choose(Ui.Data("gray16.tif"), 6)))
+                {
+                    Ui.Click(form, "menuStripMainItemFileOpen");
+                }
+                Assert.Equal("Tag Image File Format", Ui.Status(form, "Info"));
+            }
+        }
+
+        [Fact]
+        public void SaveWritesOwnFileAndClearsStar()
+        {
+            string zPath = Ui.Bmp("map.bmp", 3, 2, 16, 1, 2, 3, 4, 5, 6);
+            using (formMain form = Ui.Start())
+            {
+                Ui.Call(form, "FileOpenFile", 2, zPath);
+                Ui.Click(form, "menuStripMainItemAdjustFlipHorz");
+                Assert.Equal("HMCS - map*", form.Text);
+                Ui.Click(form, "menuStripMainItemFileSave");
+                Assert.Equal("HMCS - map", form.Text);
+                Ui.Call(form, "FileOpenFile", 2, zPath);
+                Assert.Equal(new[] { 3, 2, 1, 6, 5, 4 }, Samples(form));
+            }
+        }
+
+        [Fact]
+        public void SaveAsWritesEachFormatThatOpensAgain()
+        {
+            int[] values = { 0, 0x1234, 0x80FF, 65535, 7, 0x0100, 300, 0xFEFE, 42 };
+            string[] names = { "map.bmp", "g16.bmp", "map.r16", "map.ter", "map.tif" };
+            for (int iFormat = 1; iFormat <= 5; iFormat++)
+            {
+                using (formMain form = Ui.Start())
+                {
+                    Ui.Call(form, "FileOpenFile", 2, Ui.Bmp("source.bmp", 3, 3, 16, values));
+                    string zPath = Ui.Temp(names[iFormat - 1]);
+                    Ui.Call(form, "FileSave", zPath, iFormat);
+                    Assert.Equal("HMCS - " + Path.GetFileNameWithoutExtension(zPath), form.Text);
+                    using (new Modals(iFormat == 3 ? new[] { Modals.Ok(f => { }) } : new Action<Form>[0]))
+                    {
+                        Ui.Call(form, "FileOpenFile", iFormat, zPath);
+                    }
+                    // A 24-bit BMP keeps 8 bits a sample: for a map from 0 to 65535, the top byte.
+                    Assert.Equal(iFormat == 1 ? values.Select(v => v & 0xFF00) : values, Samples(form));
+                }
+            }
+        }
+
+        [Fact]
+        public void CloseAsksToSaveChangesAndClearsViews()
+        {
+            using (formMain form = StartWith(1, 2, 3, 4, 5, 6))
+            {
+                Ui.Click(form, "menuStripMainItemAdjustFlipVert");
+                using (Modals modals = new Modals(Modals.Reply(DialogResult.Cancel), Modals.Reply(DialogResult.No)))
+                {
+                    Ui.Click(form, "menuStripMainItemFileClose");
+                    Assert.Equal("HMCS - map*", form.Text);
+                    Ui.Click(form, "menuStripMainItemFileClose");
+                    Assert.Equal("The current file is unsaved. Save the file before closing?", modals.Seen[1]);
+                }
+                Assert.Equal("HMCS", form.Text);
+                Assert.Equal("HMCS Version 2.0", Ui.Status(form, "Info"));
+                Assert.Equal("Low: 0  High: 0", Ui.Status(form, "Altitude"));
+                Assert.False(Ui.Drawn(form, "panelViewportMain") || Ui.Drawn(form, "panelViewportFront") || Ui.Drawn(form, "panelViewportPerspective"));
+            }
+        }
+
+        [Fact]
+        public void ExitOffersSaveThenAsksAndNoKeepsWindow()
+        {
+            formMain form = StartWith(1, 2, 3, 4, 5, 6);
+            Ui.Click(form, "menuStripMainItemAdjustFlipVert");
+            using (Modals modals = new Modals(Modals.Reply(DialogResult.No), Modals.Reply(DialogResult.No), Modals.Reply(DialogResult.Yes)))
+            {
+                form.Close();
+                Assert.True(form.Visible);
+                Assert.Equal(new[] { "The current file is unsaved. Save the file before closing?", "Save any changes?" }, modals.Seen);
+                form.Close();
+                Assert.True(form.IsDisposed);
+            }
+        }
+
+        [Fact]
+        public void ZoomTogglesMenuToolbarAndViewport()
+        {
+            using (formMain form = StartWith(1, 2, 3, 4, 5, 6))
+            {
+                foreach (bool fZoom in new[] { true, false })
+                {
+                    Ui.Click(form, "menuStripMainItemViewZoom");
+                    Assert.Equal(fZoom, Ui.Get<ToolStripMenuItem>(form, "menuStripMainItemViewZoom").Checked);
+                    Assert.Equal(fZoom, Ui.Get<ToolStripButton>(form, "toolStripMainButtonZoom").Checked);
+                    Assert.Equal(fZoom, Ui.Get<PanelViewport>(form, "panelViewportMain").Zoom);
+                }
+            }
+        }
+
+        [Fact]
+        public void FlipMirrorsSamples()
+        {
+            using (formMain form = StartWith(1, 2, 3, 4, 5, 6))
+            {
+                Ui.Click(form, "toolStripMainButtonFlipHorz");
+                Assert.Equal(new[] { 3, 2, 1, 6, 5, 4 }, Samples(form));
+                Assert.Equal("HMCS - map*", form.Text);
+                Ui.Click(form, "menuStripMainItemAdjustFlipVert");
+                Assert.Equal(new[] { 6, 5, 4, 3, 2, 1 }, Samples(form));
+                Assert.Equal("3 x 2", Ui.Status(form, "Resolution"));
+            }
+        }
+
+        [Fact]
+        public void RotateTurnsSamplesAndSwapsSize()
+        {
+            using (formMain form = StartWith(1, 2, 3, 4, 5, 6))
+            {
+                Ui.Click(form, "menuStripMainItemAdjustRotateCw");
+                Assert.Equal("2 x 3", Ui.Status(form, "Resolution"));
+                Assert.Equal(new[] { 4, 1, 5, 2, 6, 3 }, Samples(form));
+                Ui.Click(form, "menuStripMainItemAdjustRotateCcw");
+                Ui.Click(form, "toolStripMainButtonRotateCCw");
+                Assert.Equal("2 x 3", Ui.Status(form, "Resolution"));
+                Assert.Equal(new[] { 3, 6, 2, 5, 1, 4 }, Samples(form));
+            }
+        }
+
+        [Fact]
+        public void AltitudeRescalesToNewHighAndLow()
+        {
+            using (formMain form = StartWith(0, 500, 1000, 250, 750, 1000))
+            {
+                using (new Modals(Modals.Ok(f =>
+                {
+                    Assert.Equal("1000", Ui.Get<Label>(f, "labelHighOriginal").Text);
+                    Assert.Equal("0", Ui.Get<Label>(f, "labelLowOriginal").Text);
+                    Ui.Get<NumericUpDown>(f, "numericUpDownHigh").Value = 2100;
+                    Ui.Get<NumericUpDown>(f, "numericUpDownLow").Value = 100;
+                })))
+                {
+                    Ui.Click(form, "menuStripMainItemAdjustAltitude");
+                }
+                Assert.Equal(new[] { 100, 1100, 2100, 600, 1600, 2100 }, Samples(form));
+                Assert.Equal("Low: 100  High: 2100", Ui.Status(form, "Altitude"));
+            }
+        }
+
+        [Fact]
+        public void ResampleShowsSizeAndResizes()
+        {
+            using (formMain form = StartWith(1, 2, 3, 4, 5, 6))
+            {
+                using (new Modals(Modals.Ok(f =>
+                {
+                    Assert.Equal("3", Ui.Get<Label>(f, "labelWidthOriginal").Text);
+                    Assert.Equal(2m, Ui.Get<NumericUpDown>(f, "numericUpDownHeight").Value);
+                    Ui.Get<NumericUpDown>(f, "numericUpDownWidth").Value = 6;
+                    Ui.Get<NumericUpDown>(f, "numericUpDownHeight").Value = 1;
+                })))
+                {
+                    Ui.Click(form, "toolStripMainButtonResample");
+                }
+                Assert.Equal("6 x 1", Ui.Status(form, "Resolution"));
+                Assert.Equal(new[] { 1, 2, 2, 3, 3, 3 }, Samples(form));
+            }
+        }
+
+        [Fact]
+        public void LicenseShowsText()
+        {
+            using (formMain form = Ui.Start())
+            using (Modals modals = new Modals(Modals.Ok(f =>
+                Assert.Contains("Copyright ©2009 Example Software Works", Ui.Get<TextBox>(f, "textBoxLicense").Text))))
+            {
+                Ui.Click(form, "menuStripMainItemHelpLicense");
+                Assert.Equal("License", modals.Seen.Single());
+            }
+        }
+
+        [Fact]
+        public void AboutShowsProductAndLicenseNotice()
+        {
+            using (formMain form = Ui.Start())
+            using (Modals modals = new Modals(Modals.Ok(f =>
+            {
+                Assert.Equal("Version 2.0.0 - Build 090620.01", Ui.Get<Label>(f, "labelVersion").Text);
+                Assert.Contains("HMCS", Ui.Get<TextBox>(f, "textBoxLicense").Text);
+                Assert.Contains(Environment.OSVersion.VersionString, Ui.Get<Label>(f, "labelOS").Text);
+            })))
+            {
+                Ui.Click(form, "menuStripMainItemHelpAbout");
+                Assert.Equal("About HMCS", modals.Seen.Single());
+            }
+        }
+    }
+}
