@@ -9,12 +9,12 @@ namespace HMCS.Tests
     /// <summary>The rules and error paths that the jobs rest on.</summary>
     public class RuleTests
     {
-        static readonly Action<Form> Ok = Modals.Reply(DialogResult.OK);
+        static readonly Action<Form> Dismiss = Modals.Reply(DialogResult.OK);
 
         [Fact]
         public void ValidateDimensionsAcceptsOneTo513AndWarnsOtherwise()
         {
-            using (Modals modals = new Modals(Ok, Ok, Ok, Ok))
+            using (Modals modals = new Modals(Dismiss, Dismiss, Dismiss, Dismiss))
             {
                 Assert.True(Document.ValidateDimensions(1, 513));
                 Assert.True(Document.ValidateDimensions(513, 1));
@@ -48,7 +48,7 @@ namespace HMCS.Tests
         {
             string zPath = Ui.Temp("map.r16");
             string zSidecar = Path.ChangeExtension(zPath, "rpl");
-            using (Modals modals = new Modals(Ok, Ok))
+            using (Modals modals = new Modals(Dismiss, Dismiss))
             {
                 Assert.False(new FileRAW().GetProperties(zPath, 2));
                 File.WriteAllText(zSidecar, "width 4\nheight 4\ndata-type unsigned\ndata-length 2\n");
@@ -91,7 +91,7 @@ namespace HMCS.Tests
             File.WriteAllBytes(zBmp, bmp);
             string zTif = Ui.Temp("map.tif");
             File.WriteAllBytes(zTif, new byte[] { 0x4D, 0x4D, 0x00, 0x2A, 0, 0, 0, 8 });
-            using (Modals modals = new Modals(Ok, Ok, Ok, Ok))
+            using (Modals modals = new Modals(Dismiss, Dismiss, Dismiss, Dismiss))
             {
                 Assert.False(new FileTER().GetProperties(zBmp, 513));
                 Assert.False(new FileTER().GetProperties(zTer, 513));
