@@ -185,7 +185,7 @@ namespace HMCS.Tests
 
         public void Dispose()
         {
-            m_timer.Stop();
+            m_timer.Dispose();
             s_active.Remove(this);
             if (m_error != null) throw new Exception("A modal window failed", m_error);
             Assert.True(m_handlers.Count == 0, "Windows expected but never shown: " + m_handlers.Count);
