@@ -275,6 +275,8 @@ GetProperties(string zFilespec)
 					if (bih.biBitCount == 8)
 					{
                         baPalette = br.ReadBytes(256 * 4);
+						if (m_iPaletteColorsUsed == 0)
+							m_iPaletteColorsUsed = 256;
 
 						// Detect a greyscale palette
 						fTruncationCheck = true;
@@ -410,6 +412,7 @@ GetProperties(string zFilespec)
 
 					if (bch.bcBitCount == 8) {
 						baPalette = br.ReadBytes(256 * 3);
+						m_iPaletteColorsUsed = 256;
 
 						// Detect a greyscale palette
 						fTruncationCheck = true;

@@ -57,6 +57,32 @@ namespace HMCS.Tests
                     Assert.True(Ui.Drawn(form, "panelViewportMain") && Ui.Drawn(form, "panelViewportFront") && Ui.Drawn(form, "panelViewportPerspective"));
                 }
             }
+
+            // A colour palette (B = i, G = 2i, R = 255 - i) whose header gives 0 colours used, that is all 256.
+            string zPath = Ui.Bmp("colour8.bmp", 4, 2, 8, 0, 1, 2, 3, 100, 150, 200, 255);
+            byte[] bmp = File.ReadAllBytes(zPath);
+            Array.Clear(bmp, 46, 4);
+            for (int i = 0; i < 256; i++) { bmp[55 + i * 4] = (byte)(2 * i); bmp[56 + i * 4] = (byte)(255 - i); }
+            File.WriteAllBytes(zPath, bmp);
+            // The same palette and pixels under an OS/2 core header, which has no colour count.
+            string zCore = Ui.Temp("core8.bmp");
+            using (BinaryWriter bw = new BinaryWriter(File.Create(zCore)))
+            {
+                bw.Write((short)0x4D42); bw.Write(802); bw.Write(0); bw.Write(794);
+                bw.Write(12); bw.Write((short)4); bw.Write((short)2); bw.Write((short)1); bw.Write((short)8);
+                for (int i = 0; i < 256; i++) bw.Write(bmp, 54 + i * 4, 3);
+                bw.Write(bmp, 1078, 8);
+            }
+            foreach (string zColour in new[] { zPath, zCore })
+            {
+                using (formMain form = Ui.Start())
+                {
+                    Ui.Call(form, "FileOpenFile", 1, zColour);
+                    Assert.Equal("Windows Bitmap", Ui.Status(form, "Info"));
+                    Assert.Equal("HMCS - " + Path.GetFileNameWithoutExtension(zColour), form.Text);
+                    Assert.Equal(new[] { 19456, 19712, 19968, 20224, 44800, 18688, 31488, 45312 }, Samples(form));
+                }
+            }
         }
 
         [Fact]
