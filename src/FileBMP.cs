@@ -386,7 +386,7 @@ GetProperties(string zFilespec)
 				}
 
 				// Calculate stride
-				nStride = bih.biSizeImage / bih.biHeight;
+				nStride = bih.biSizeImage / m_iHeight;
 				hi      = (bih.biWidth * (bih.biBitCount / 8) + (4 - 1)) & -4;
 
 				if ((nStride - hi) == 0)

@@ -83,6 +83,21 @@ namespace HMCS.Tests
                     Assert.Equal(new[] { 19456, 19712, 19968, 20224, 44800, 18688, 31488, 45312 }, Samples(form));
                 }
             }
+
+            // Stored top-down (negative height), rows 5 bytes plus 3 of padding.
+            int[] rows = { 10, 20, 30, 40, 50, 60, 70, 80, 90, 100, 110, 120, 130, 140, 250 };
+            string zTop = Ui.Bmp("topdown.bmp", 5, 3, 8, rows);
+            bmp = File.ReadAllBytes(zTop);
+            Array.Copy(BitConverter.GetBytes(-3), 0, bmp, 22, 4);
+            for (int y = 0; y < 3; y++) Array.Copy(File.ReadAllBytes(zTop), 1078 + (2 - y) * 8, bmp, 1078 + y * 8, 8);
+            File.WriteAllBytes(zTop, bmp);
+            using (formMain form = Ui.Start())
+            {
+                Ui.Call(form, "FileOpenFile", 1, zTop);
+                Assert.Equal("Windows Bitmap", Ui.Status(form, "Info"));
+                Assert.Equal("HMCS - topdown", form.Text);
+                Assert.Equal(rows.Select(v => v * 256), Samples(form));
+            }
         }
 
         [Fact]
