@@ -86,10 +86,9 @@ namespace HMCS.Tests
 
             // Stored top-down (negative height), rows 5 bytes plus 3 of padding.
             int[] rows = { 10, 20, 30, 40, 50, 60, 70, 80, 90, 100, 110, 120, 130, 140, 250 };
-            string zTop = Ui.Bmp("topdown.bmp", 5, 3, 8, rows);
+            string zTop = Ui.Bmp("topdown.bmp", 5, 3, 8, rows.Select((v, i) => rows[(2 - i / 5) * 5 + i % 5]).ToArray());
             bmp = File.ReadAllBytes(zTop);
             Array.Copy(BitConverter.GetBytes(-3), 0, bmp, 22, 4);
-            for (int y = 0; y < 3; y++) Array.Copy(File.ReadAllBytes(zTop), 1078 + (2 - y) * 8, bmp, 1078 + y * 8, 8);
             File.WriteAllBytes(zTop, bmp);
             using (formMain form = Ui.Start())
             {
