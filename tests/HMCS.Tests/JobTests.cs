@@ -73,29 +73,22 @@ namespace HMCS.Tests
                 for (int i = 0; i < 256; i++) bw.Write(bmp, 54 + i * 4, 3);
                 bw.Write(bmp, 1078, 8);
             }
-            foreach (string zColour in new[] { zPath, zCore })
-            {
-                using (formMain form = Ui.Start())
-                {
-                    Ui.Call(form, "FileOpenFile", 1, zColour);
-                    Assert.Equal("Windows Bitmap", Ui.Status(form, "Info"));
-                    Assert.Equal("HMCS - " + Path.GetFileNameWithoutExtension(zColour), form.Text);
-                    Assert.Equal(new[] { 19456, 19712, 19968, 20224, 44800, 18688, 31488, 45312 }, Samples(form));
-                }
-            }
-
             // Stored top-down (negative height), rows 5 bytes plus 3 of padding.
             int[] rows = { 10, 20, 30, 40, 50, 60, 70, 80, 90, 100, 110, 120, 130, 140, 250 };
             string zTop = Ui.Bmp("topdown.bmp", 5, 3, 8, rows.Select((v, i) => rows[(2 - i / 5) * 5 + i % 5]).ToArray());
             bmp = File.ReadAllBytes(zTop);
             Array.Copy(BitConverter.GetBytes(-3), 0, bmp, 22, 4);
             File.WriteAllBytes(zTop, bmp);
-            using (formMain form = Ui.Start())
+            int[] colour = { 19456, 19712, 19968, 20224, 44800, 18688, 31488, 45312 };
+            foreach (var file in new[] { (zPath, colour), (zCore, colour), (zTop, rows.Select(v => v * 256).ToArray()) })
             {
-                Ui.Call(form, "FileOpenFile", 1, zTop);
-                Assert.Equal("Windows Bitmap", Ui.Status(form, "Info"));
-                Assert.Equal("HMCS - topdown", form.Text);
-                Assert.Equal(rows.Select(v => v * 256), Samples(form));
+                using (formMain form = Ui.Start())
+                {
+                    Ui.Call(form, "FileOpenFile", 1, file.Item1);
+                    Assert.Equal("Windows Bitmap", Ui.Status(form, "Info"));
+                    Assert.Equal("HMCS - " + Path.GetFileNameWithoutExtension(file.Item1), form.Text);
+                    Assert.Equal(file.Item2, Samples(form));
+                }
             }
         }
 
