@@ -86,13 +86,13 @@ namespace HMCS
         }
 
         /// <summary>
-        /// The input is divided by 100 to get km, so 250 prints as "2.5 km".
+        /// The input is divided by 1000 to get km, so 250 prints as "0.25 km".
         /// </summary>
         public static string MeToStringMeKm(int iMe)
         {
             if (iMe > 100)
             {
-                return string.Format("{0:0.0#} km", (double)iMe / 100.0d);
+                return string.Format("{0:0.0#} km", (double)iMe / 1000.0d);
             }
 
 

@@ -189,7 +189,7 @@ GetProperties(string zFilespec)
 	int    nStride;
 	FileStream       fs;
 	BinaryReader     br;
-	IOException      e;
+	Exception        e;
 	byte[]           baPalette;
 
 	fSuccess = false;
@@ -200,7 +200,7 @@ GetProperties(string zFilespec)
 		fs = File.Open(zFilespec, FileMode.Open, FileAccess.Read, FileShare.Read);
 		br = new BinaryReader(fs);
 	}
-	catch (IOException eFileIO) {
+	catch (Exception eFileIO) {
 		e = eFileIO;
 		MessageBox.Show(Properties.Resources.strmsgFileOpenError + "\n" + e.Message, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		return (false);
@@ -274,15 +274,15 @@ GetProperties(string zFilespec)
 				{
 					if (bih.biBitCount == 8)
 					{
-                        baPalette = br.ReadBytes(256 * 4);
 						if (m_iPaletteColorsUsed == 0)
 							m_iPaletteColorsUsed = 256;
+                        baPalette = br.ReadBytes(Math.Min(m_iPaletteColorsUsed, 256) * 4);
 
-						// Detect a greyscale palette
+						// Detect a greyscale palette whose entries equal their indices
 						fTruncationCheck = true;
-						for (hi = 0; hi < (256 * 4); hi += 4)
+						for (hi = 0; hi + 2 < baPalette.Length; hi += 4)
 						{
-							if (baPalette[hi + 0] != baPalette[hi + 1])
+							if (baPalette[hi + 0] != baPalette[hi + 1] || baPalette[hi + 0] != hi / 4)
 							{
 								fTruncationCheck = false;
 								break;
@@ -386,7 +386,7 @@ GetProperties(string zFilespec)
 				}
 
 				// Calculate stride
-				nStride = bih.biSizeImage / m_iHeight;
+				nStride = (bih.biSizeImage != 0 ? bih.biSizeImage : bfh.bfSize - bfh.bfOffBits) / m_iHeight;
 				hi      = (bih.biWidth * (bih.biBitCount / 8) + (4 - 1)) & -4;
 
 				if ((nStride - hi) == 0)
@@ -414,10 +414,10 @@ GetProperties(string zFilespec)
 						baPalette = br.ReadBytes(256 * 3);
 						m_iPaletteColorsUsed = 256;
 
-						// Detect a greyscale palette
+						// Detect a greyscale palette whose entries equal their indices
 						fTruncationCheck = true;
 						for (hi = 0; hi + 2 < baPalette.Length; hi += 3) {
-							if (baPalette[hi + 0] != baPalette[hi + 1]) {
+							if (baPalette[hi + 0] != baPalette[hi + 1] || baPalette[hi + 0] != hi / 3) {
 								fTruncationCheck = false;
 								break;
 							}
@@ -781,7 +781,7 @@ SaveHeightmap(string zFilespec, Heightmap hmHmap)
 
 				// File Header
 				bw.Write((short)0x4D42);                        // Type
-				bw.Write(SIZEOF_BFH + SIZEOF_BIH + (iWidth * iLength * 2));  // Size
+				bw.Write(SIZEOF_BFH + SIZEOF_BIH + (iWidth * iLength * 2) + nPadding * iLength);  // Size
 				bw.Write((short)0);                             // Reserved1
 				bw.Write((short)0);                             // Reserved2
 				bw.Write(SIZEOF_BFH + SIZEOF_BIH);              // Offset
@@ -793,7 +793,7 @@ SaveHeightmap(string zFilespec, Heightmap hmHmap)
 				bw.Write((short)1);                             // Planes
 				bw.Write((short)16);                            // Bit Count
 				bw.Write((int)BI_RGB);                          // Compression
-				bw.Write(iWidth * iLength * 2);                 // Bitmap Data Size (DIB)
+				bw.Write(iWidth * iLength * 2 + (nPadding * iLength));// Bitmap Data Size (DIB)
 				bw.Write(0);                                    // X Pels Per Meter
 				bw.Write(0);                                    // Y Pels Per Meter
 				bw.Write(0);                                    // Clr Used
@@ -804,6 +804,12 @@ SaveHeightmap(string zFilespec, Heightmap hmHmap)
 					// Output each scanline
 					for (j = 0; j < iWidth; j++) {
 						bw.Write(hmHmap.Array[i * iWidth + j]);
+					}
+
+					// Add pad bytes
+					if (nPadding != 0) {
+						for (j = 0; j < nPadding; j++)
+							bw.Write((byte)0);
 					}
 				}
 

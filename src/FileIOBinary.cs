@@ -192,10 +192,10 @@ namespace HMCS
                             if (iByteOrder == 1)
                             { fValue = Conversion.SwapEndianFloat(fValue); }
 
-                            // Range 1 multiplies by 65536, so 1.0 becomes 65536 and is clamped to
-                            // 65535 below.
+                            // Range 1 multiplies by 65535, so 1.0 becomes 65535, the value that
+                            // SaveHeightmap divides by.
                             if (iFloatRange == 1)
-                            { fValue *= 65536.0f; }
+                            { fValue *= 65535.0f; }
 
                             if (fValue < 0.0f)
                             { fValue = 0.0f; }

@@ -327,10 +327,10 @@ namespace HMCS
             {
                 i = zString.IndexOfAny(new char[2] { '\r', '\n' });
 
-                if(i > 0)
+                if(i > -1)
                     return zString.Substring(0, i);
                 else
-                    return "";
+                    return zString;
             }
             else
                 return "";
@@ -353,7 +353,7 @@ namespace HMCS
                 {
                     // A CR directly followed by LF is taken as one line break, so the LF is not
                     // left at the start of the remainder.
-                    if(i + 1 < zString.Length && zString.Substring(i + 1, 1) == '\n'.ToString())
+                    if(zString[i] == '\r' && i + 1 < zString.Length && zString.Substring(i + 1, 1) == '\n'.ToString())
                         ++i;
 
                     return zString.Substring(i + 1);
@@ -376,6 +376,7 @@ namespace HMCS
 
             if(zString.Length != 0)
             {
+                zString = zString.TrimStart();
                 i = zString.IndexOfAny(new char[2] { '\t', ' ' });
 
                 // The substring keeps the delimiter, which Trim then removes; with no tab or space
@@ -400,6 +401,7 @@ namespace HMCS
 
             if(zString.Length != 0)
             {
+                zString = zString.TrimStart();
                 i = zString.IndexOfAny(new char[2] { '\t', ' ' });
 
                 // Without a delimiter the string held only one token, so nothing remains.
@@ -468,12 +470,10 @@ namespace HMCS
                         break;
                     else if(b == 13)
                     {
-                        // After CR, one more byte is read to swallow an LF; any other byte is put
-                        // back by stepping the position back one.
-                        b = br.ReadByte();
-
-                        if(b != 10)
-                            br.BaseStream.Position -= 1;
+                        // After CR, an LF that follows is swallowed too; any other byte, or the
+                        // end of the stream, is left for the next read.
+                        if(br.PeekChar() == 10)
+                            br.ReadByte();
 
                         break;
                     }

@@ -529,12 +529,12 @@ namespace HMCS
                 // Save "Size" item as the smaller of Width and Length
                 fbSave.WriteUInt32(SIZE_ID);
 
-                // SIZE gets the smaller dimension. GetProperties only uses SIZE when XPTS is
-                // absent, and XPTS is always written here.
+                // SIZE gets the smaller dimension minus one. GetProperties only uses SIZE when
+                // XPTS is absent, and XPTS is always written here.
                 if (hmHmap.Width > hmHmap.Length)
-                { fbSave.WriteUInt16((UInt16)hmHmap.Length); }
+                { fbSave.WriteUInt16((UInt16)(hmHmap.Length - 1)); }
                 else
-                { fbSave.WriteUInt16((UInt16)hmHmap.Width); }
+                { fbSave.WriteUInt16((UInt16)(hmHmap.Width - 1)); }
 
                 // Each 2-byte value chunk is followed by 2 zero bytes, which GetProperties reads
                 // and discards.

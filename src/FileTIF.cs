@@ -215,7 +215,7 @@ namespace HMCS
                 fs = File.Open(zFilespec, FileMode.Open, FileAccess.Read, FileShare.Read);
                 br = new BinaryReader(fs);
             }
-            catch (IOException e)
+            catch (Exception e)
             {
                 MessageBox.Show(Properties.Resources.strmsgFileOpenError + "\n" + e.Message, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return (false);
@@ -556,7 +556,7 @@ namespace HMCS
                                 // 8-bit values are spread over the 16-bit range, so 255 becomes
                                 // 65280. Without scaling, heights stay within 0..255.
                                 if (m_fAutoScale) usPixel *= 256;           //  optionally scale value from eight to sixteen bits
-                                hmHmap.Array[y * m_iWidth + x1] = usPixel;  //  to heightmap data
+                                hmHmap.Array[y * hmHmap.Width + x1] = usPixel;  //  to heightmap data
                             }
                             y++;                                            //  next heightmap data row number
                         }
@@ -589,7 +589,7 @@ namespace HMCS
                                 // The value is read little-endian, which matches the header check
                                 // that only admits "II" files.
                                 usPixel = br.ReadUInt16();
-                                hmHmap.Array[y * m_iWidth + x1] = usPixel;  //  to heightmap data
+                                hmHmap.Array[y * hmHmap.Width + x1] = usPixel;  //  to heightmap data
                             }
                             y++;
                         }
@@ -659,7 +659,7 @@ namespace HMCS
                                 // gray value precomputed for that index.
                                 usPixel = pcRed[cR];
                                 if (m_fAutoScale) usPixel *= 256;           //  optionally scale value from eight to sixteen bits
-                                hmHmap.Array[y * m_iWidth + x1] = usPixel;  //  to heightmap data
+                                hmHmap.Array[y * hmHmap.Width + x1] = usPixel;  //  to heightmap data
                             }
                             y++;
                         }
@@ -697,7 +697,7 @@ namespace HMCS
                                 // gives 255, or 65280 after scaling.
                                 usPixel = (ushort)((cR * 30 + cG * 59 + cB * 11) / 100);   //  0.30R + 0.59G + 0.11B
                                 if (m_fAutoScale) usPixel *= 256;           //  optionally scale value from eight to sixteen bits
-                                hmHmap.Array[y * m_iWidth + x1] = usPixel;  //  to heightmap data
+                                hmHmap.Array[y * hmHmap.Width + x1] = usPixel;  //  to heightmap data
                             }
                             y++;
                         }
@@ -1243,9 +1243,8 @@ namespace HMCS
                         usG = br.ReadUInt16();
                         usB = br.ReadUInt16();
 
-                        // Only the red depth is tested; the green and blue values are read but not
-                        // compared.
-                        if (usR == 8)               //  only interested in 24-bit RGB
+                        // All three depths must be 8 bits.
+                        if (usR == 8 && usG == 8 && usB == 8)   //  only interested in 24-bit RGB
                         {
                             m_iFormat = (int)Formats.RGB24;
                             fResult = true;

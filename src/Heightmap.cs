@@ -530,11 +530,11 @@ namespace HMCS
         AreaIsEmpty(Area a)     // If a.top == a.length or a.left == a.width then area has no width or length.
         {
 
-            if (a.Top == a.Length) return false;
+            if (a.Top == a.Length) return true;
 
-            if (a.Left == a.Width) return false;
+            if (a.Left == a.Width) return true;
 
-            return true;
+            return false;
         }
 
         private Area

@@ -50,8 +50,8 @@ namespace HMCS
             x = Math.Min(0, Math.Min(x1, Math.Min(x2, x3)));
             y = Math.Min(0, Math.Min(y1, Math.Min(y2, y3)));
 
-            u = Math.Max(x1, Math.Max(x2, x3));
-            v = Math.Max(y1, Math.Max(y2, y3));
+            u = Math.Max(0, Math.Max(x1, Math.Max(x2, x3)));
+            v = Math.Max(0, Math.Max(y1, Math.Max(y2, y3)));
 
             u -= x;
             v -= y;
@@ -76,10 +76,10 @@ namespace HMCS
             {
                 for(i = 0, x = x0; i < u; i++, x++)
                 {
-                    // Each destination cell is mapped back to its source cell, so every cell is
-                    // either copied or keeps the fill value, and no holes appear.
-                    t = Conversion.DoubleToInt32(x * c + y * s);
-                    k = Conversion.DoubleToInt32(y * c - x * s);
+                    // Each destination cell is mapped back to its source cell, centre to centre,
+                    // so every cell is either copied or keeps the fill value, and no holes appear.
+                    t = Conversion.DoubleToInt32((x + 0.5) * c + (y + 0.5) * s - 0.5);
+                    k = Conversion.DoubleToInt32((y + 0.5) * c - (x + 0.5) * s - 0.5);
 
                     if(t >= 0 && t < w && k >= 0 && k < h)
                         usData[j * u + i] = hmHmap.Array[k * w + t];
@@ -99,14 +99,15 @@ namespace HMCS
             else
             {
                 // Offsets that centre the original-size window in the rotated buffer, e.g. u = 10
-                // and w = 8 give i = 1.
+                // and w = 8 give i = 1. Where the window is larger than the buffer, the offset is
+                // negative and the cells outside the buffer take the fill value.
                 i = (u - w) / 2;
                 j = (v - h) / 2;
 
                 for(y = 0; y < h; y++)
                 {
                     for(x = 0; x < w; x++)
-                        hmHmap.Array[y * w + x] = usData[(y + j) * u + (x + i)];
+                        hmHmap.Array[y * w + x] = (x + i >= 0 && x + i < u && y + j >= 0 && y + j < v) ? usData[(y + j) * u + (x + i)] : usFillValue;
                 }
             }
 

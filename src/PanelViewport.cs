@@ -69,6 +69,10 @@ namespace HMCS {
         m_fBackBufferValid = true;
       }
       catch {
+        // A failed bitmap leaves the array pinned, so the handle is released here.
+        if (m_hBackBufferArrayHandle.IsAllocated) {
+          m_hBackBufferArrayHandle.Free();
+        }
         m_fBackBufferValid = false;
       }
     }
@@ -84,6 +88,9 @@ namespace HMCS {
         m_bmpBackBufferBitmap = null;
         m_uiBackBufferArray = null;
       }
+      // Clear then finds nothing to fill.
+      m_iBackBufferWidth = 0;
+      m_iBackBufferHeight = 0;
     }
 
     public void Clear() {
@@ -290,10 +297,9 @@ namespace HMCS {
         bSolid = new SolidBrush(Color.Empty);
         gBackBuffer = Graphics.FromImage(m_bmpBackBufferBitmap);
         try {
-          // Stops two short of each edge; each quad uses the next row and column, so only one
-          // short would be needed for index bounds.
-          for (i = 0; i < hmHmap.Length - 2; i++) {
-            for (j = 0; j < hmHmap.Width - 2; j++) {
+          // Stops one short of each edge, because each quad uses the next row and column.
+          for (i = 0; i < hmHmap.Length - 1; i++) {
+            for (j = 0; j < hmHmap.Width - 1; j++) {
               iTemp = hmHmap.Array[i * iWidth + j] >> 8;
               uiColor = (uint)(0xFF000000 + (iTemp << 16) + (iTemp << 8) + iTemp);
                            
@@ -424,15 +430,16 @@ namespace HMCS {
           }
           else {
             if (m_fZoom) { // zoom
-              // Zoom fits the longer buffer side to the matching client side and scales the other
-              // by the aspect; the +1 rounds up, so 512x256 in a 600x600 panel gives 600x301.
-              if (m_iBackBufferWidth > m_iBackBufferHeight) {
+              // Zoom fits the buffer side that is longer for the panel's shape to the matching client
+              // side and scales the other from it by the aspect; the +1 rounds up, so 512x256 in a
+              // 600x500 panel gives 600x301.
+              if (m_iBackBufferWidth * iClientHeight > m_iBackBufferHeight * iClientWidth) {
                 iTargetWidth = iClientWidth;
-                iTargetHeight = Conversion.DoubleToInt32(iClientHeight * ((double)m_iBackBufferHeight / m_iBackBufferWidth) + 1);
+                iTargetHeight = Conversion.DoubleToInt32(iClientWidth * ((double)m_iBackBufferHeight / m_iBackBufferWidth) + 1);
               }
               else {
                 iTargetHeight = iClientHeight;
-                iTargetWidth = Conversion.DoubleToInt32(iClientWidth * ((double)m_iBackBufferWidth / m_iBackBufferHeight) + 1);
+                iTargetWidth = Conversion.DoubleToInt32(iClientHeight * ((double)m_iBackBufferWidth / m_iBackBufferHeight) + 1);
               }
 
               e.Graphics.DrawImage(m_bmpBackBufferBitmap, (iClientWidth - iTargetWidth) / 2, (iClientHeight - iTargetHeight) / 2, iTargetWidth, iTargetHeight);
@@ -508,6 +515,9 @@ namespace HMCS {
   protected override void Dispose(bool disposing) {
     if (disposing && (components != null)) {
       components.Dispose();
+    }
+    if (disposing) {
+      BackBufferDispose();
     }
     
     base.Dispose(disposing);

@@ -65,18 +65,17 @@ namespace HMCS
         private void
         formImportRAW_Load(object sender, EventArgs e)
         {
-            // Blocks the handlers while the controls are filled in code. With them blocked, the
-            // combo selections below do not reach m_iByteOrder or m_iIntegerSign, which keep the
-            // values the caller set.
+            // Blocks the handlers while the controls are filled in code. The combos show the
+            // byte order and sign that the caller set.
             m_fBlockEvents = true;
 
             // Initialize our combo boxes from lists defined in Document.cs.
 
             comboBoxByteOrder.Items.AddRange(Document.ByteOrdersList);
-            comboBoxByteOrder.SelectedIndex = 0;
+            comboBoxByteOrder.SelectedIndex = m_iByteOrder;
 
             comboBoxIntegerSign.Items.AddRange(Document.IntegerSignsList);
-            comboBoxIntegerSign.SelectedIndex = 1;
+            comboBoxIntegerSign.SelectedIndex = m_iIntegerSign;
 
             labelFileSizeValue.Text = String.Format("{0:N0}", m_lFileSize)
                 + " bytes  (" + Conversion.LongToMemorySize(m_lFileSize, 2) + ")";
@@ -87,9 +86,10 @@ namespace HMCS
 
             // Guesses a square. The file holds fileSize / 2 samples, the width is their truncated
             // square root and the height takes the rest. So 524,288 bytes give 262,144 samples and
-            // 512 by 512, and 33,282 bytes give 129 by 129.
-            m_iWidth = (Int32)square;
-            m_iHeight = (Int32)((Double)m_lFileSize / 2 / m_iWidth);
+            // 512 by 512, and 33,282 bytes give 129 by 129. Both are kept within the controls'
+            // range.
+            m_iWidth = (Int32)Math.Max(1, Math.Min(square, (Double)numericUpDownWidth.Maximum));
+            m_iHeight = (Int32)Math.Max(1, Math.Min((Double)m_lFileSize / 2 / m_iWidth, (Double)numericUpDownHeight.Maximum));
 
             // The designer limits both controls to 1 through 513.
             numericUpDownWidth.Value = m_iWidth;

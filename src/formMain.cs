@@ -98,10 +98,11 @@ namespace HMCS
 		}
 		private void formMain_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Runs before the exit question, so unsaved changes are offered for saving first.
-			// Cancelling the save prompt does not skip the exit question.
+			// Runs before the exit question, so unsaved changes are offered for saving first. A
+			// document still open after it, because the save prompt was cancelled or the save
+			// failed, keeps the window without the exit question.
 			this.FileClose();
-			if (MessageBox.Show(Resources.strmsgExit, App.Name, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+			if (Document.Open || MessageBox.Show(Resources.strmsgExit, App.Name, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 			{
 				e.Cancel = true;
 			}
@@ -214,6 +215,10 @@ namespace HMCS
 		private void FileOpen()
 		{
 			this.FileClose();
+			if (Document.Open)
+			{
+				return;
+			}
 			StringBuilder stringBuilder = new StringBuilder();
 			// The order of these entries fixes the FilterIndex values 1 to 6. Indices 1 to 5 are
 			// used directly as the format numbers that FileOpenFile switches on, so any reordering
@@ -302,10 +307,10 @@ namespace HMCS
 				this.Refresh();
 				if (fileBMP.GetProperties(zFilespec) && Document.ValidateDimensions(fileBMP.Width, fileBMP.Height) && this.m_hmHeightmap.Allocate(fileBMP.Width, fileBMP.Height) && fileBMP.LoadHeightmap(zFilespec, this.m_hmHeightmap))
 				{
-					this.SetStateDocumentOpen(zFilespec, iFileFormatIndex);
+					this.SetStateDocumentOpen(zFilespec, fileBMP.Format == 3 ? 2 : iFileFormatIndex);
 					// Both BMP menu entries share one loader, so the Format it reports after
-					// reading decides the status text. 3 is the value FileSave writes for the G16
-					// entry.
+					// reading decides the status text, and a G16 file is saved as G16. 3 is the
+					// value FileSave writes for the G16 entry.
 					if (fileBMP.Format == 3)
 					{
 						this.StatusInformationSet(Resources.strzFormatBmpG16);
@@ -373,7 +378,8 @@ namespace HMCS
 			}
 		}
 		/// <summary>
-		/// A Cancel answer returns before SetStateDocumentClosed, which leaves the document open.
+		/// A Cancel answer, or a Yes whose save fails, returns before SetStateDocumentClosed, which
+		/// leaves the document open.
 		/// </summary>
 		private void FileClose()
 		{
@@ -389,6 +395,10 @@ namespace HMCS
 					if (dialogResult == DialogResult.Yes)
 					{
 						this.FileSave(Document.FileSpec, Document.FileFormat);
+						if (Document.Changed)
+						{
+							return;
+						}
 					}
 				}
 				this.SetStateDocumentClosed();

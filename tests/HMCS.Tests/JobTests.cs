@@ -79,8 +79,23 @@ namespace HMCS.Tests
             bmp = File.ReadAllBytes(zTop);
             Array.Copy(BitConverter.GetBytes(-3), 0, bmp, 22, 4);
             File.WriteAllBytes(zTop, bmp);
+            // Bottom-up with an image size of 0, which leaves the row length to the file size.
+            string zNoSize = Ui.Bmp("nosize.bmp", 5, 3, 8, rows);
+            bmp = File.ReadAllBytes(zNoSize);
+            Array.Clear(bmp, 34, 4);
+            File.WriteAllBytes(zNoSize, bmp);
+            // A black and white palette of 2 colours, so the file ends before 256 palette entries.
+            string zShort = Ui.Temp("short8.bmp");
+            using (BinaryWriter bw = new BinaryWriter(File.Create(zShort)))
+            {
+                bw.Write((short)0x4D42); bw.Write(66); bw.Write(0); bw.Write(62);
+                bw.Write(40); bw.Write(4); bw.Write(1); bw.Write((short)1); bw.Write((short)8);
+                bw.Write(0); bw.Write(4); bw.Write(0); bw.Write(0); bw.Write(2); bw.Write(0);
+                bw.Write(new byte[] { 0, 0, 0, 0, 255, 255, 255, 0, 1, 1, 1, 0 });
+            }
             int[] colour = { 19456, 19712, 19968, 20224, 44800, 18688, 31488, 45312 };
-            foreach (var file in new[] { (zPath, colour), (zCore, colour), (zTop, rows.Select(v => v * 256).ToArray()) })
+            foreach (var file in new[] { (zPath, colour), (zCore, colour), (zTop, rows.Select(v => v * 256).ToArray()),
+                (zNoSize, rows.Select(v => v * 256).ToArray()), (zShort, new[] { 65280, 65280, 65280, 0 }) })
             {
                 using (formMain form = Ui.Start())
                 {
@@ -125,6 +140,19 @@ namespace HMCS.Tests
                 Assert.Equal("Raw", Ui.Status(form, "Info"));
                 Assert.Equal("6 x 2", Ui.Status(form, "Resolution"));
                 Assert.Equal(Enumerable.Range(0, 12).Select(i => i * 1000), Samples(form));
+
+                // A file of one byte, too small for one sample: the guess stays within 1 to 513.
+                string zTiny = Ui.Temp("tiny.r16");
+                File.WriteAllBytes(zTiny, new byte[1]);
+                using (new Modals(f =>
+                {
+                    Assert.Equal(1m, Ui.Get<NumericUpDown>(f, "numericUpDownWidth").Value);
+                    f.DialogResult = DialogResult.Cancel;
+                }))
+                {
+                    Ui.Call(form, "FileOpenFile", 3, zTiny);
+                }
+                Assert.Equal("6 x 2", Ui.Status(form, "Resolution"));
             }
         }
 
@@ -138,6 +166,10 @@ namespace HMCS.Tests
                 Ui.Call(form, "FileOpenFile", 4, zPath);
                 Assert.Equal("Terragen Heightmap", Ui.Status(form, "Info"));
                 Assert.Equal(new[] { 0, 1, 2, 3, 32768, 5, 6, 7, 65535 }, Samples(form));
+                // The largest map, whose size chunk holds 512.
+                Assert.True(new FileTER().SaveHeightmap(zPath, Ui.Map(513, 513)));
+                Ui.Call(form, "FileOpenFile", 4, zPath);
+                Assert.Equal("513 x 513", Ui.Status(form, "Resolution"));
             }
         }
 
@@ -157,6 +189,11 @@ namespace HMCS.Tests
                 Assert.Equal("3 x 2", Ui.Status(form, "Resolution"));
                 Assert.Equal(new[] { 128, 76, 255, 150, 28, 5 }.Select(v => v * 256), Samples(form));
             }
+            // Into a map wider than the image, each row starts at the map's row.
+            FileTIF tif = new FileTIF();
+            Heightmap map = Ui.Map(6, 3);
+            Assert.True(tif.GetProperties(Ui.Data("gray8.tif")) && tif.LoadHeightmap(Ui.Data("gray8.tif"), map));
+            Assert.Equal(new[] { 16, 32, 64, 128, 255, 0 }.Select(v => v * 256), map.Array.Skip(6).Take(6).Select(v => (int)v));
         }
 
         [Fact]
@@ -166,6 +203,8 @@ namespace HMCS.Tests
             File.WriteAllText(zUnknown, "data");
             string zEmpty = Ui.Temp("empty.bmp");
             File.WriteAllBytes(zEmpty, new byte[0]);
+            // The dialog starts in a folder that exists, whatever Mono last kept.
+            Document.LastOpenFolder = Path.GetDirectoryName(zUnknown);
             using (formMain form = Ui.Start())
             {
                 using (Modals modals = new Modals(Modals.Choose(zUnknown, 6), Modals.Reply(DialogResult.OK),
@@ -194,7 +233,8 @@ namespace HMCS.Tests
             string zPath = Ui.Bmp("map.bmp", 3, 2, 16, 1, 2, 3, 4, 5, 6);
             using (formMain form = Ui.Start())
             {
-                Ui.Call(form, "FileOpenFile", 2, zPath);
+                // Through the BMP filter: the G16 file is written as G16 again.
+                Ui.Call(form, "FileOpenFile", 1, zPath);
                 Ui.Click(form, "menuStripMainItemAdjustFlipHorz");
                 Assert.Equal("HMCS - map*", form.Text);
                 Ui.Click(form, "menuStripMainItemFileSave");
@@ -217,6 +257,7 @@ namespace HMCS.Tests
                     string zPath = Ui.Temp(names[iFormat - 1]);
                     Ui.Call(form, "FileSave", zPath, iFormat);
                     Assert.Equal("HMCS - " + Path.GetFileNameWithoutExtension(zPath), form.Text);
+                    if (iFormat == 2) Assert.Equal(54 + 8 * 3, new FileInfo(zPath).Length);
                     using (new Modals(iFormat == 3 ? new[] { Modals.Ok(f => { }) } : new Action<Form>[0]))
                     {
                         Ui.Call(form, "FileOpenFile", iFormat, zPath);
@@ -233,12 +274,17 @@ namespace HMCS.Tests
             using (formMain form = StartWith(1, 2, 3, 4, 5, 6))
             {
                 Ui.Click(form, "menuStripMainItemAdjustFlipVert");
-                using (Modals modals = new Modals(Modals.Reply(DialogResult.Cancel), Modals.Reply(DialogResult.No)))
+                // Cancel, from File > Open too, and Yes whose save fails keep the map.
+                Directory.Delete(Path.GetDirectoryName(Document.FileSpec), true);
+                using (Modals modals = new Modals(Modals.Reply(DialogResult.Cancel), Modals.Reply(DialogResult.Cancel),
+                    Modals.Reply(DialogResult.Yes), Modals.Reply(DialogResult.OK), Modals.Reply(DialogResult.No)))
                 {
+                    Ui.Click(form, "menuStripMainItemFileClose");
+                    Ui.Click(form, "menuStripMainItemFileOpen");
                     Ui.Click(form, "menuStripMainItemFileClose");
                     Assert.Equal("HMCS - map*", form.Text);
                     Ui.Click(form, "menuStripMainItemFileClose");
-                    Assert.Equal("The current file is unsaved. Save the file before closing?", modals.Seen[1]);
+                    Assert.Equal("The current file is unsaved. Save the file before closing?", modals.Seen[4]);
                 }
                 Assert.Equal("HMCS", form.Text);
                 Assert.Equal("HMCS Version 2.0", Ui.Status(form, "Info"));
@@ -252,11 +298,14 @@ namespace HMCS.Tests
         {
             formMain form = StartWith(1, 2, 3, 4, 5, 6);
             Ui.Click(form, "menuStripMainItemAdjustFlipVert");
-            using (Modals modals = new Modals(Modals.Reply(DialogResult.No), Modals.Reply(DialogResult.No), Modals.Reply(DialogResult.Yes)))
+            using (Modals modals = new Modals(Modals.Reply(DialogResult.Cancel), Modals.Reply(DialogResult.No), Modals.Reply(DialogResult.No), Modals.Reply(DialogResult.Yes)))
             {
                 form.Close();
+                Assert.Equal("HMCS - map*", form.Text);
+                form.Close();
                 Assert.True(form.Visible);
-                Assert.Equal(new[] { "The current file is unsaved. Save the file before closing?", "Save any changes?" }, modals.Seen);
+                Assert.Equal(new[] { "The current file is unsaved. Save the file before closing?",
+                    "The current file is unsaved. Save the file before closing?", "Save any changes?" }, modals.Seen);
                 form.Close();
                 Assert.True(form.IsDisposed);
             }

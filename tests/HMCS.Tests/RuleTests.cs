@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -35,7 +36,11 @@ namespace HMCS.Tests
                 + "data-length\t2\r\ndata-type\tsigned\r\nbyte-order\tbig-endian\r\nrecord-by\tdont-care\r\n");
             using (formMain form = Ui.Start())
             {
-                using (new Modals(Modals.Ok(f => { })))
+                using (new Modals(Modals.Ok(f =>
+                {
+                    Assert.Equal("Mac Format", Ui.Get<ComboBox>(f, "comboBoxByteOrder").Text);
+                    Assert.Equal("Signed", Ui.Get<ComboBox>(f, "comboBoxIntegerSign").Text);
+                })))
                 {
                     Ui.Call(form, "FileOpenFile", 3, zPath);
                 }
@@ -69,6 +74,46 @@ namespace HMCS.Tests
             map.CalculateProperties();
             new HeightmapAltitude().Altitude(map, 1200, 1000);
             Assert.Equal(new ushort[] { 1000, 1100, 1200 }, map.Array);
+        }
+
+        [Fact]
+        public void RotateByAngleKeepsEveryCell()
+        {
+            Heightmap map = Ui.Map(4, 2, 1, 2, 3, 4, 5, 6, 7, 8);
+            Assert.True(new HeightmapRotate().Rotate(map, 180, false, 0));
+            Assert.Equal(new ushort[] { 8, 7, 6, 5, 4, 3, 2, 1 }, map.Array);
+            // Kept at 4 x 2, the window is wider than the 2 x 4 turn: the cells outside it are filled.
+            map = Ui.Map(4, 2, 1, 2, 3, 4, 5, 6, 7, 8);
+            Assert.True(new HeightmapRotate().Rotate(map, 90, true, 9));
+            Assert.Equal(new ushort[] { 9, 6, 2, 9, 9, 7, 3, 9 }, map.Array);
+            // At 170 degrees every moved corner lies left of the origin.
+            map = Ui.Map(4, 4);
+            Assert.True(new HeightmapRotate().Rotate(map, 170, false, 0));
+            Assert.Equal(5, map.Width);
+        }
+
+        [Fact]
+        public void ViewportZoomKeepsAspectAndClearsWithoutBuffer()
+        {
+            using (PanelViewport panel = new PanelViewport { Size = new Size(300, 100), Zoom = true })
+            using (Bitmap bitmap = new Bitmap(300, 100))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                panel.BackBufferCreate(40, 20);
+                panel.RenderHeightmap(Ui.Map(40, 20, Enumerable.Repeat(1, 800).ToArray()));
+                Ui.Call(panel, "OnPaint", new PaintEventArgs(g, panel.ClientRectangle));
+                // 40 x 20 fits the height: 201 x 100, from x 49.
+                Assert.Equal(Color.Black.ToArgb(), bitmap.GetPixel(150, 10).ToArgb());
+                Assert.Equal(panel.BackColor.ToArgb(), bitmap.GetPixel(20, 50).ToArgb());
+                panel.BackBufferDispose();
+                panel.Clear();
+            }
+        }
+
+        [Fact]
+        public void MetresShowAsKilometres()
+        {
+            Assert.Equal("0.25 km", Conversion.MeToStringMeKm(250));
         }
 
         [Fact]
