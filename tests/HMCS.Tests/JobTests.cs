@@ -257,6 +257,7 @@ namespace HMCS.Tests
                     string zPath = Ui.Temp(names[iFormat - 1]);
                     Ui.Call(form, "FileSave", zPath, iFormat);
                     Assert.Equal("HMCS - " + Path.GetFileNameWithoutExtension(zPath), form.Text);
+                    // G16 rows of 3 samples are padded to 8 bytes.
                     if (iFormat == 2) Assert.Equal(54 + 8 * 3, new FileInfo(zPath).Length);
                     using (new Modals(iFormat == 3 ? new[] { Modals.Ok(f => { }) } : new Action<Form>[0]))
                     {
