@@ -42,59 +42,59 @@ namespace HMCS
 		/// </summary>
 		private void formMain_Paint(object sender, PaintEventArgs e)
 		{
-			Color color;
+			Color cGradientBegin;
 			if (App.OSVersion < 60)
 			{
-				color = Color.FromKnownColor(KnownColor.GradientInactiveCaption);
+				cGradientBegin = Color.FromKnownColor(KnownColor.GradientInactiveCaption);
 			}
 			else
 			{
-				color = Color.FromKnownColor(KnownColor.ActiveCaption);
+				cGradientBegin = Color.FromKnownColor(KnownColor.ActiveCaption);
 			}
-			Color color2 = ColorRGB.ColorDarken(color, 32);
-			Pen pen = new Pen(ColorRGB.ColorDarken(color, 64));
-			Pen pen2 = new Pen(ColorRGB.ColorDarken(color, 48));
-			LinearGradientBrush linearGradientBrush = new LinearGradientBrush(base.ClientRectangle, color, color2, LinearGradientMode.ForwardDiagonal);
-			e.Graphics.FillRectangle(linearGradientBrush, base.ClientRectangle);
+			Color cGradientEnd = ColorRGB.ColorDarken(cGradientBegin, 32);
+			Pen penFrame = new Pen(ColorRGB.ColorDarken(cGradientBegin, 64));
+			Pen penShadow = new Pen(ColorRGB.ColorDarken(cGradientBegin, 48));
+			LinearGradientBrush linearGradientBrush = new LinearGradientBrush(this.ClientRectangle, cGradientBegin, cGradientEnd, LinearGradientMode.ForwardDiagonal);
+			e.Graphics.FillRectangle(linearGradientBrush, this.ClientRectangle);
 			linearGradientBrush.Dispose();
-			e.Graphics.DrawLine(pen, 0, this.statusStripMain.Top - 1, base.ClientSize.Width, this.statusStripMain.Top - 1);
-			int num = this.panelViewportMain.Left - 1;
-			int num2 = this.panelViewportMain.Top - 1;
-			int num3 = this.panelViewportMain.Width + 1;
-			int num4 = this.panelViewportMain.Height + 1;
-			e.Graphics.DrawRectangle(pen, num, num2, num3, num4);
-			// From here num3 and num4 hold the frame's right and bottom edge coordinates rather
-			// than its size.
-			num3 += num;
-			num4 += num2;
-			e.Graphics.DrawLine(pen2, num3 + 1, num2 + 1, num3 + 1, num4);
-			e.Graphics.DrawLine(pen2, num3 + 2, num2 + 2, num3 + 2, num4 + 1);
-			e.Graphics.DrawLine(pen2, num + 1, num4 + 1, num3, num4 + 1);
-			e.Graphics.DrawLine(pen2, num + 2, num4 + 2, num3 + 1, num4 + 2);
-			num = this.panelViewportFront.Left - 1;
-			num2 = this.panelViewportFront.Top - 1;
-			num3 = this.panelViewportFront.Width + 1;
-			num4 = this.panelViewportFront.Height + 1;
-			e.Graphics.DrawRectangle(pen, num, num2, num3, num4);
-			num3 += num;
-			num4 += num2;
-			e.Graphics.DrawLine(pen2, num3 + 1, num2 + 1, num3 + 1, num4);
-			e.Graphics.DrawLine(pen2, num3 + 2, num2 + 2, num3 + 2, num4 + 1);
-			e.Graphics.DrawLine(pen2, num + 1, num4 + 1, num3, num4 + 1);
-			e.Graphics.DrawLine(pen2, num + 2, num4 + 2, num3 + 1, num4 + 2);
-			num = this.panelViewportPerspective.Left - 1;
-			num2 = this.panelViewportPerspective.Top - 1;
-			num3 = this.panelViewportPerspective.Width + 1;
-			num4 = this.panelViewportPerspective.Height + 1;
-			e.Graphics.DrawRectangle(pen, num, num2, num3, num4);
-			num3 += num;
-			num4 += num2;
-			e.Graphics.DrawLine(pen2, num3 + 1, num2 + 1, num3 + 1, num4);
-			e.Graphics.DrawLine(pen2, num3 + 2, num2 + 2, num3 + 2, num4 + 1);
-			e.Graphics.DrawLine(pen2, num + 1, num4 + 1, num3, num4 + 1);
-			e.Graphics.DrawLine(pen2, num + 2, num4 + 2, num3 + 1, num4 + 2);
-			pen.Dispose();
-			pen2.Dispose();
+			e.Graphics.DrawLine(penFrame, 0, this.statusStripMain.Top - 1, this.ClientSize.Width, this.statusStripMain.Top - 1);
+			int iLeft = this.panelViewportMain.Left - 1;
+			int iTop = this.panelViewportMain.Top - 1;
+			int iRight = this.panelViewportMain.Width + 1;
+			int iBottom = this.panelViewportMain.Height + 1;
+			e.Graphics.DrawRectangle(penFrame, iLeft, iTop, iRight, iBottom);
+			// iRight and iBottom first hold the frame's size. From here they hold its right and
+			// bottom edge coordinates.
+			iRight += iLeft;
+			iBottom += iTop;
+			e.Graphics.DrawLine(penShadow, iRight + 1, iTop + 1, iRight + 1, iBottom);
+			e.Graphics.DrawLine(penShadow, iRight + 2, iTop + 2, iRight + 2, iBottom + 1);
+			e.Graphics.DrawLine(penShadow, iLeft + 1, iBottom + 1, iRight, iBottom + 1);
+			e.Graphics.DrawLine(penShadow, iLeft + 2, iBottom + 2, iRight + 1, iBottom + 2);
+			iLeft = this.panelViewportFront.Left - 1;
+			iTop = this.panelViewportFront.Top - 1;
+			iRight = this.panelViewportFront.Width + 1;
+			iBottom = this.panelViewportFront.Height + 1;
+			e.Graphics.DrawRectangle(penFrame, iLeft, iTop, iRight, iBottom);
+			iRight += iLeft;
+			iBottom += iTop;
+			e.Graphics.DrawLine(penShadow, iRight + 1, iTop + 1, iRight + 1, iBottom);
+			e.Graphics.DrawLine(penShadow, iRight + 2, iTop + 2, iRight + 2, iBottom + 1);
+			e.Graphics.DrawLine(penShadow, iLeft + 1, iBottom + 1, iRight, iBottom + 1);
+			e.Graphics.DrawLine(penShadow, iLeft + 2, iBottom + 2, iRight + 1, iBottom + 2);
+			iLeft = this.panelViewportPerspective.Left - 1;
+			iTop = this.panelViewportPerspective.Top - 1;
+			iRight = this.panelViewportPerspective.Width + 1;
+			iBottom = this.panelViewportPerspective.Height + 1;
+			e.Graphics.DrawRectangle(penFrame, iLeft, iTop, iRight, iBottom);
+			iRight += iLeft;
+			iBottom += iTop;
+			e.Graphics.DrawLine(penShadow, iRight + 1, iTop + 1, iRight + 1, iBottom);
+			e.Graphics.DrawLine(penShadow, iRight + 2, iTop + 2, iRight + 2, iBottom + 1);
+			e.Graphics.DrawLine(penShadow, iLeft + 1, iBottom + 1, iRight, iBottom + 1);
+			e.Graphics.DrawLine(penShadow, iLeft + 2, iBottom + 2, iRight + 1, iBottom + 2);
+			penFrame.Dispose();
+			penShadow.Dispose();
 		}
 		private void formMain_FormClosing(object sender, FormClosingEventArgs e)
 		{
@@ -243,7 +243,7 @@ namespace HMCS
 					FileInfo fileInfo = new FileInfo(openFileDialog.FileName);
 					// Empty files are rejected here, before any loader sees them, and the last
 					// folder and filter are not remembered for them.
-					if (fileInfo.Length == 0L)
+					if (fileInfo.Length == 0)
 					{
 						MessageBox.Show(Resources.strmsgFileLengthZeroError, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
@@ -251,40 +251,40 @@ namespace HMCS
 					{
 						Document.LastOpenFolder = fileInfo.DirectoryName;
 						Document.LastOpenFilter = openFileDialog.FilterIndex;
-						int num;
+						int iFileFormat;
 						// Index 6 is "All Files", so the format is taken from the extension
 						// instead. ".bmp" always maps to 1, never to the G16 entry, and the BMP
 						// loader then reports which kind it read.
 						if (openFileDialog.FilterIndex != 6)
 						{
-							num = openFileDialog.FilterIndex;
+							iFileFormat = openFileDialog.FilterIndex;
 						}
 						else
 						{
-							string text = Path.GetExtension(openFileDialog.FileName).ToLower();
-							switch (text)
+							string zExtension = Path.GetExtension(openFileDialog.FileName).ToLower();
+							switch (zExtension)
 							{
 							case ".bmp":
-								num = 1;
+								iFileFormat = 1;
 								break;
 							case ".r16":
-								num = 3;
+								iFileFormat = 3;
 								break;
 							case ".ter":
-								num = 4;
+								iFileFormat = 4;
 								break;
 							case ".tif":
-								num = 5;
+								iFileFormat = 5;
 								break;
 							default:
 								// An unknown extension gives 0, which FileOpenFile answers with
 								// the "unknown format" message.
-								num = 0;
+								iFileFormat = 0;
 								break;
 							}
 						}
-						Document.FileFormat = num;
-						this.FileOpenFile(num, openFileDialog.FileName);
+						Document.FileFormat = iFileFormat;
+						this.FileOpenFile(iFileFormat, openFileDialog.FileName);
 					}
 				}
 			}
@@ -438,11 +438,11 @@ namespace HMCS
 			}
 			case 2:
 			{
-				FileBMP fileBMP2 = new FileBMP();
+				FileBMP fileBMP = new FileBMP();
 				Cursor.Current = Cursors.WaitCursor;
 				this.Refresh();
-				fileBMP2.Format = 3;
-				if (fileBMP2.SaveHeightmap(zFilespec, this.m_hmHeightmap))
+				fileBMP.Format = 3;
+				if (fileBMP.SaveHeightmap(zFilespec, this.m_hmHeightmap))
 				{
 					this.SetStateDocumentSaved(zFilespec, iFileFormat);
 					this.StatusInformationSet(Resources.strzFormatBmpG16);
@@ -728,22 +728,22 @@ namespace HMCS
 		}
 		private void SetInterfaceTitle()
 		{
-			string text;
+			string zTitle;
 			if (!Document.Open)
 			{
-				text = App.Name;
+				zTitle = App.Name;
 			}
 			else
 			{
 				// A trailing "*" marks unsaved changes. Only the file name without its extension
 				// is shown.
-				text = App.Name + " - " + Path.GetFileNameWithoutExtension(Document.FileSpec);
+				zTitle = App.Name + " - " + Path.GetFileNameWithoutExtension(Document.FileSpec);
 				if (Document.Changed)
 				{
-					text += "*";
+					zTitle += "*";
 				}
 			}
-			this.Text = text;
+			this.Text = zTitle;
 		}
 		private void ShowDocumentInfo()
 		{
