@@ -255,7 +255,7 @@ namespace HMCS
 						// Index 6 is "All Files", so the format is taken from the extension
 						// instead. ".bmp" always maps to 1, never to the G16 entry, and the BMP
 						// loader then reports which kind it read.
-						if (openFileDialog.FilterIndex != 6)
+						if (openFileDialog.FilterIndex != (int)Document.FileFormats.All)
 						{
 							iFileFormat = openFileDialog.FilterIndex;
 						}
@@ -265,21 +265,21 @@ namespace HMCS
 							switch (zExtension)
 							{
 							case ".bmp":
-								iFileFormat = 1;
+								iFileFormat = (int)Document.FileFormats.BMP;
 								break;
 							case ".r16":
-								iFileFormat = 3;
+								iFileFormat = (int)Document.FileFormats.R16;
 								break;
 							case ".ter":
-								iFileFormat = 4;
+								iFileFormat = (int)Document.FileFormats.TER;
 								break;
 							case ".tif":
-								iFileFormat = 5;
+								iFileFormat = (int)Document.FileFormats.TIF;
 								break;
 							default:
 								// An unknown extension gives 0, which FileOpenFile answers with
 								// the "unknown format" message.
-								iFileFormat = 0;
+								iFileFormat = (int)Document.FileFormats.None;
 								break;
 							}
 						}
@@ -299,19 +299,19 @@ namespace HMCS
 		{
 			switch (iFileFormatIndex)
 			{
-			case 1:
-			case 2:
+			case (int)Document.FileFormats.BMP:
+			case (int)Document.FileFormats.BMPG16:
 			{
 				FileBMP fileBMP = new FileBMP();
 				Cursor.Current = Cursors.WaitCursor;
 				this.Refresh();
 				if (fileBMP.GetProperties(zFilespec) && Document.ValidateDimensions(fileBMP.Width, fileBMP.Height) && this.m_hmHeightmap.Allocate(fileBMP.Width, fileBMP.Height) && fileBMP.LoadHeightmap(zFilespec, this.m_hmHeightmap))
 				{
-					this.SetStateDocumentOpen(zFilespec, fileBMP.Format == 3 ? 2 : iFileFormatIndex);
+					this.SetStateDocumentOpen(zFilespec, fileBMP.Format == (int)FileBMP.Formats.Grayscale16 ? (int)Document.FileFormats.BMPG16 : iFileFormatIndex);
 					// Both BMP menu entries share one loader, so the Format it reports after
-					// reading decides the status text, and a G16 file is saved as G16. 3 is the
-					// value FileSave writes for the G16 entry.
-					if (fileBMP.Format == 3)
+					// reading decides the status text, and a G16 file is saved as G16. Grayscale16
+					// is the format FileSave writes for the G16 entry.
+					if (fileBMP.Format == (int)FileBMP.Formats.Grayscale16)
 					{
 						this.StatusInformationSet(Resources.strzFormatBmpG16);
 					}
@@ -323,13 +323,13 @@ namespace HMCS
 				Cursor.Current = Cursors.Default;
 				break;
 			}
-			case 3:
+			case (int)Document.FileFormats.R16:
 			{
 				FileRAW fileRAW = new FileRAW();
 				// Its result is not checked. The import dialog that follows is where the user
 				// confirms or cancels the raw dimensions.
-				fileRAW.GetProperties(zFilespec, 2);
-				if (fileRAW.ImportDialog(zFilespec, 2))
+				fileRAW.GetProperties(zFilespec, (int)FileRAW.Formats.Raw16);
+				if (fileRAW.ImportDialog(zFilespec, (int)FileRAW.Formats.Raw16))
 				{
 					// The wait cursor is set only after the import dialog, so it does not appear
 					// over that dialog.
@@ -344,7 +344,7 @@ namespace HMCS
 				}
 				break;
 			}
-			case 4:
+			case (int)Document.FileFormats.TER:
 			{
 				FileTER fileTER = new FileTER();
 				Cursor.Current = Cursors.WaitCursor;
@@ -359,7 +359,7 @@ namespace HMCS
 				Cursor.Current = Cursors.Default;
 				break;
 			}
-			case 5:
+			case (int)Document.FileFormats.TIF:
 			{
 				FileTIF fileTIF = new FileTIF();
 				Cursor.Current = Cursors.WaitCursor;
@@ -414,14 +414,14 @@ namespace HMCS
 			Cursor.Current = Cursors.WaitCursor;
 			switch (iFileFormat)
 			{
-			case 1:
+			case (int)Document.FileFormats.BMP:
 			{
 				FileBMP fileBMP = new FileBMP();
 				Cursor.Current = Cursors.WaitCursor;
 				this.Refresh();
 				// Each case sets the Format value its writer expects for that menu entry. The two
 				// BMP entries differ only in this value.
-				fileBMP.Format = 7;
+				fileBMP.Format = (int)FileBMP.Formats.BGR24;
 				if (fileBMP.SaveHeightmap(zFilespec, this.m_hmHeightmap))
 				{
 					this.SetStateDocumentSaved(zFilespec, iFileFormat);
@@ -436,12 +436,12 @@ namespace HMCS
 				Cursor.Current = Cursors.Default;
 				break;
 			}
-			case 2:
+			case (int)Document.FileFormats.BMPG16:
 			{
 				FileBMP fileBMP = new FileBMP();
 				Cursor.Current = Cursors.WaitCursor;
 				this.Refresh();
-				fileBMP.Format = 3;
+				fileBMP.Format = (int)FileBMP.Formats.Grayscale16;
 				if (fileBMP.SaveHeightmap(zFilespec, this.m_hmHeightmap))
 				{
 					this.SetStateDocumentSaved(zFilespec, iFileFormat);
@@ -454,12 +454,12 @@ namespace HMCS
 				Cursor.Current = Cursors.Default;
 				break;
 			}
-			case 3:
+			case (int)Document.FileFormats.R16:
 			{
 				FileRAW fileRAW = new FileRAW();
 				Cursor.Current = Cursors.WaitCursor;
 				this.Refresh();
-				fileRAW.Format = 2;
+				fileRAW.Format = (int)FileRAW.Formats.Raw16;
 				if (fileRAW.SaveHeightmap(zFilespec, this.m_hmHeightmap))
 				{
 					this.SetStateDocumentSaved(zFilespec, iFileFormat);
@@ -472,7 +472,7 @@ namespace HMCS
 				Cursor.Current = Cursors.Default;
 				break;
 			}
-			case 4:
+			case (int)Document.FileFormats.TER:
 			{
 				FileTER fileTER = new FileTER();
 				Cursor.Current = Cursors.WaitCursor;
@@ -489,12 +489,12 @@ namespace HMCS
 				Cursor.Current = Cursors.Default;
 				break;
 			}
-			case 5:
+			case (int)Document.FileFormats.TIF:
 			{
 				FileTIF fileTIF = new FileTIF();
 				Cursor.Current = Cursors.WaitCursor;
 				this.Refresh();
-				fileTIF.Format = 3;
+				fileTIF.Format = (int)FileTIF.Formats.Gray16;
 				if (fileTIF.SaveHeightmap(zFilespec, this.m_hmHeightmap))
 				{
 					this.SetStateDocumentSaved(zFilespec, iFileFormat);
@@ -697,7 +697,7 @@ namespace HMCS
 			Document.Open = false;
 			Document.Changed = false;
 			Document.FileSpec = "";
-			Document.FileFormat = 0;
+			Document.FileFormat = (int)Document.FileFormats.None;
 			this.SetInterfaceOpen(false);
 			this.SetInterfaceTitle();
 			this.StatusInformationReset();
