@@ -140,7 +140,7 @@ namespace HMCS
                     switch (iIntegerSize)
                     {
                         // Copy in a byte and multiply by 256 if required
-                        case 0:
+                        case (int)Document.IntegerSizes.Bits8:
                             iValue = m_brObj.ReadByte();
                             // Auto-scale spreads bytes over the 16-bit range, e.g. 255 becomes
                             // 65280.
@@ -155,10 +155,10 @@ namespace HMCS
                         // auto-scale ushort values since correct
                         // scaling (already) applied to value
 
-                        case 1:
-                            if (iByteOrder == 0)
+                        case (int)Document.IntegerSizes.Bits16:
+                            if (iByteOrder == (int)Document.ByteOrders.LittleEndian)
                             {
-                                if (iIntegerSign == 1)
+                                if (iIntegerSign == (int)Document.IntegerSigns.Unsigned)
                                 {
                                     iValue = m_brObj.ReadUInt16();
                                 }
@@ -178,7 +178,7 @@ namespace HMCS
                                 // Big-endian input is read unsigned, so adding 32768 can reach
                                 // 65536 and the ushort cast wraps it. The raw pattern 0x8000
                                 // (-32768) ends as 0 and 0x7FFF ends as 65535.
-                                if (iIntegerSign == 0)
+                                if (iIntegerSign == (int)Document.IntegerSigns.Signed)
                                 { iValue += 32768; }
                             }
                             usArray[i] = (ushort)iValue;
@@ -187,14 +187,14 @@ namespace HMCS
                         // Copy in a float, swap if required, add to 0 if required,
                         // scale if required; clamp value within 0 to 65535 range
 
-                        case 2:
+                        case (int)Document.IntegerSizes.Bits32:
                             fValue = m_brObj.ReadSingle();
-                            if (iByteOrder == 1)
+                            if (iByteOrder == (int)Document.ByteOrders.BigEndian)
                             { fValue = Conversion.SwapEndianFloat(fValue); }
 
                             // Range 1 multiplies by 65535, so 1.0 becomes 65535, the value that
                             // SaveHeightmap divides by.
-                            if (iFloatRange == 1)
+                            if (iFloatRange == (int)Document.FloatRanges.Scaled)
                             { fValue *= 65535.0f; }
 
                             if (fValue < 0.0f)
@@ -259,7 +259,7 @@ namespace HMCS
              *   is much faster than division                 *
              * ********************************************** */
 
-            if (iIntegerSize == 0)
+            if (iIntegerSize == (int)Document.IntegerSizes.Bits8)
             {
                 i = 0;
                 while (i < iIntegerCount)
@@ -292,7 +292,7 @@ namespace HMCS
                         // Save optimized byte integer
                         // Save limited byte integer
 
-                        case 0:
+                        case (int)Document.IntegerSizes.Bits8:
                             iValue = (int)usArray[i];
                             if (!fOptimized)
                             {
@@ -318,12 +318,12 @@ namespace HMCS
                         // Save 16-bit unsigned integer in MSB or LSB order
                         // Save 16-bit signed integer in MSB or LSB order
 
-                        case 1:
+                        case (int)Document.IntegerSizes.Bits16:
                             iValue = (int)usArray[i];
 
-                            if (iIntegerSign == 1)
+                            if (iIntegerSign == (int)Document.IntegerSigns.Unsigned)
                             {
-                                if (iByteOrder == 0)
+                                if (iByteOrder == (int)Document.ByteOrders.LittleEndian)
                                 { m_bwObj.Write((UInt16)iValue); }
                                 else
                                 { m_bwObj.Write(Conversion.SwapEndianUShort((UInt16)iValue)); }
@@ -334,7 +334,7 @@ namespace HMCS
                                 // wraps. LoadHeightmap adds 32768 back.
                                 iValue -= 32768;
 
-                                if (iByteOrder == 0)
+                                if (iByteOrder == (int)Document.ByteOrders.LittleEndian)
                                 { m_bwObj.Write((Int16)iValue); }
                                 else
                                 { m_bwObj.Write(Conversion.SwapEndianShort((Int16)iValue)); }
@@ -343,14 +343,14 @@ namespace HMCS
 
                         // Save single-precision floats in MSB or LSB order
 
-                        case 2:
+                        case (int)Document.IntegerSizes.Bits32:
                             fValue = (float)usArray[i];
 
                             // Range 1 divides by 65535, so 65535 is written as 1.0.
-                            if (iFloatRange == 1)
+                            if (iFloatRange == (int)Document.FloatRanges.Scaled)
                             { fValue /= 65535.0f; }
 
-                            if (iByteOrder == 1)
+                            if (iByteOrder == (int)Document.ByteOrders.BigEndian)
                             { fValue = Conversion.SwapEndianFloat(fValue); }
 
                             m_bwObj.Write(fValue);

@@ -22,15 +22,15 @@ namespace HMCS {
 
 		public FileRAW() {
 			m_fAutoScale = false;
-			m_iImportByteOrder = 0;
-			m_iImportFloatRange = 0;
-			m_iImportIntegerSign = 1;
+			m_iImportByteOrder = (int)Document.ByteOrders.LittleEndian;
+			m_iImportFloatRange = (int)Document.FloatRanges.Real;
+			m_iImportIntegerSign = (int)Document.IntegerSigns.Unsigned;
 			m_lFileOffset = 0;
 			m_fOptimized = false;
 			m_fWriteHeader = true;
-			m_iExportByteOrder = 0;
-			m_iExportFloatRange = 0;
-			m_iExportIntegerSign = 1;
+			m_iExportByteOrder = (int)Document.ByteOrders.LittleEndian;
+			m_iExportFloatRange = (int)Document.FloatRanges.Real;
+			m_iExportIntegerSign = (int)Document.IntegerSigns.Unsigned;
 			m_iFormat = (int)Formats.Raw16;
 			m_iWidth = 0;
 			m_iHeight = 0;

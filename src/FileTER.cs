@@ -495,7 +495,10 @@ namespace HMCS
                     return fbLoad.LoadHeightmap(hmHmap.Array,
                                                 hmHmap.Size,
                                                 false,
-                                                0, 1, 0, 0);
+                                                (int)Document.ByteOrders.LittleEndian,
+                                                (int)Document.IntegerSizes.Bits16,
+                                                (int)Document.IntegerSigns.Signed,
+                                                (int)Document.FloatRanges.Real);
                 }
                 else
                 { return false; }
@@ -577,7 +580,10 @@ namespace HMCS
 
                 if (fbSave.SaveHeightmap(hmHmap.Array,
                                           hmHmap.Size, false,
-                                          0, 1, 0, 0))
+                                          (int)Document.ByteOrders.LittleEndian,
+                                          (int)Document.IntegerSizes.Bits16,
+                                          (int)Document.IntegerSigns.Signed,
+                                          (int)Document.FloatRanges.Real))
                 {
                     // Padding goes between the data and the EOF ID so the file length is a
                     // multiple of 4. With data starting at offset 80, this adds 0 or 2 bytes.
