@@ -184,7 +184,7 @@ public bool
 GetProperties(string zFilespec)
 {
 	bool   fSuccess;
-	bool   fTruncationCheck;
+	bool   fGrayscalePalette;
 	int    hi;
 	int    nStride;
 	FileStream       fs;
@@ -193,7 +193,7 @@ GetProperties(string zFilespec)
 	byte[]           baPalette;
 
 	fSuccess = false;
-	fTruncationCheck = false;
+	fGrayscalePalette = false;
 	
 	try {
 		// Open our heightmap file
@@ -279,18 +279,18 @@ GetProperties(string zFilespec)
                         baPalette = br.ReadBytes(Math.Min(m_iPaletteColorsUsed, 256) * 4);
 
 						// Detect a greyscale palette whose entries equal their indices
-						fTruncationCheck = true;
+						fGrayscalePalette = true;
 						for (hi = 0; hi + 2 < baPalette.Length; hi += 4)
 						{
 							if (baPalette[hi + 0] != baPalette[hi + 1] || baPalette[hi + 0] != hi / 4)
 							{
-								fTruncationCheck = false;
+								fGrayscalePalette = false;
 								break;
 							}
 
 							if (baPalette[hi + 0] != baPalette[hi + 2])
 							{
-								fTruncationCheck = false;
+								fGrayscalePalette = false;
 								break;
 							}
 						}
@@ -325,7 +325,7 @@ GetProperties(string zFilespec)
 						break;
 
 					case 8 :                           // Grayscale/Palette
-						if (fTruncationCheck == true)
+						if (fGrayscalePalette == true)
 							m_iFormat = (int)Formats.Grayscale8;
                         else
 							m_iFormat = (int)Formats.Palette8;
@@ -415,15 +415,15 @@ GetProperties(string zFilespec)
 						m_iPaletteColorsUsed = 256;
 
 						// Detect a greyscale palette whose entries equal their indices
-						fTruncationCheck = true;
+						fGrayscalePalette = true;
 						for (hi = 0; hi + 2 < baPalette.Length; hi += 3) {
 							if (baPalette[hi + 0] != baPalette[hi + 1] || baPalette[hi + 0] != hi / 3) {
-								fTruncationCheck = false;
+								fGrayscalePalette = false;
 								break;
 							}
 							
 							if (baPalette[hi + 0] != baPalette[hi + 2]) {
-								fTruncationCheck = false;
+								fGrayscalePalette = false;
 								break;
 							}
 						}
@@ -439,7 +439,7 @@ GetProperties(string zFilespec)
 							break;
 
 						case 8 :
-							if (fTruncationCheck == true)
+							if (fGrayscalePalette == true)
 								m_iFormat = (int)Formats.Grayscale8;
 							else
 								m_iFormat = (int)Formats.Palette8;
@@ -629,10 +629,10 @@ LoadHeightmap(string zFilespec, Heightmap hmHmap)
 						break;
 
 					case (int)Formats.BGR24 :
-						A = br.ReadByte();
-						G = br.ReadByte();
 						B = br.ReadByte();
-						v = (ushort)((B * 30 + G * 59 + A * 11) / 100);
+						G = br.ReadByte();
+						R = br.ReadByte();
+						v = (ushort)((R * 30 + G * 59 + B * 11) / 100);
 						if (m_fAutoScale)
 							v *= 256;
 						hmHmap.Array[i * m_iWidth + k] = v;

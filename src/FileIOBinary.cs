@@ -246,8 +246,8 @@ namespace HMCS
             int i, iValue;
             float fValue;
 
-            ushort usMin = 0;
-            ushort usMax = 65535;
+            ushort usHighest = 0;
+            ushort usLowest = 65535;
 
             double dScale = 0;
 
@@ -264,12 +264,11 @@ namespace HMCS
                 i = 0;
                 while (i < iIntegerCount)
                 {
-                    // After this pass usMin holds the largest value and usMax the smallest.
-                    if (usArray[i] > (ushort)usMin)
-                    { usMin = (ushort)usArray[i]; }
+                    if (usArray[i] > usHighest)
+                    { usHighest = usArray[i]; }
 
-                    if (usArray[i] < (ushort)usMax)
-                    { usMax = (ushort)usArray[i]; }
+                    if (usArray[i] < usLowest)
+                    { usLowest = usArray[i]; }
 
                     ++i;
                 }
@@ -277,7 +276,7 @@ namespace HMCS
                 // int, so nothing wraps. Values 1000 to 1255 give 256 / 256 = 1.0, and 0 to 65535
                 // gives 256 / 65536. A single distinct value gives a span of 1, and every value
                 // writes 0.
-                dScale = 256.0 / (usMin - usMax + 1);
+                dScale = 256.0 / (usHighest - usLowest + 1);
             }
 
             // Start saving data
@@ -306,7 +305,7 @@ namespace HMCS
                                 // Save whole detail based on min-max ranged
                                 // byte values
 
-                                iValue -= usMax;
+                                iValue -= usLowest;
                                 // Offsetting by the smallest value means the largest value scales
                                 // to (span - 1) * 256 / span, which is always below 256. With 1000
                                 // to 1255, the value 1255 writes 255.

@@ -486,7 +486,7 @@ namespace HMCS
         //
         public bool LoadHeightmap(string zFilespec, Heightmap hmHmap)
         {
-            int x, y, i;
+            int x, y, i, iRow;
             uint uiNextOffset;
             int iNumRows;
             ushort usPixel;
@@ -548,15 +548,15 @@ namespace HMCS
                             else iNumRows = m_iHeight - i * m_iRowsPerStrip;    //  last strip
                         }
 
-                        for (x = 0; x < iNumRows && y < m_iHeight; x++)
+                        for (iRow = 0; iRow < iNumRows && y < m_iHeight; iRow++)
                         {
-                            for (var x1 = 0; x1 < m_iWidth; x1++)
+                            for (x = 0; x < m_iWidth; x++)
                             {
                                 usPixel = (ushort)br.ReadByte();            //  pcm eight bits to sixteen
                                 // 8-bit values are spread over the 16-bit range, so 255 becomes
                                 // 65280. Without scaling, heights stay within 0..255.
                                 if (m_fAutoScale) usPixel *= 256;           //  optionally scale value from eight to sixteen bits
-                                hmHmap.Array[y * hmHmap.Width + x1] = usPixel;  //  to heightmap data
+                                hmHmap.Array[y * hmHmap.Width + x] = usPixel;  //  to heightmap data
                             }
                             y++;                                            //  next heightmap data row number
                         }
@@ -582,14 +582,14 @@ namespace HMCS
                             else iNumRows = m_iHeight - i * m_iRowsPerStrip;    //  last strip
                         }
 
-                        for (x = 0; x < iNumRows && y < m_iHeight; x++)
+                        for (iRow = 0; iRow < iNumRows && y < m_iHeight; iRow++)
                         {
-                            for (var x1 = 0; x1 < m_iWidth; x1++)
+                            for (x = 0; x < m_iWidth; x++)
                             {
                                 // The value is read little-endian, which matches the header check
                                 // that only admits "II" files.
                                 usPixel = br.ReadUInt16();
-                                hmHmap.Array[y * hmHmap.Width + x1] = usPixel;  //  to heightmap data
+                                hmHmap.Array[y * hmHmap.Width + x] = usPixel;  //  to heightmap data
                             }
                             y++;
                         }
@@ -650,16 +650,16 @@ namespace HMCS
                             else iNumRows = m_iHeight - i * m_iRowsPerStrip;    //  last strip
                         }
 
-                        for (x = 0; x < iNumRows && y < m_iHeight; x++)
+                        for (iRow = 0; iRow < iNumRows && y < m_iHeight; iRow++)
                         {
-                            for (var x1 = 0; x1 < m_iWidth; x1++)
+                            for (x = 0; x < m_iWidth; x++)
                             {
                                 cR = br.ReadByte();
                                 // The pixel byte is a palette index, and the height comes from the
                                 // gray value precomputed for that index.
                                 usPixel = pcRed[cR];
                                 if (m_fAutoScale) usPixel *= 256;           //  optionally scale value from eight to sixteen bits
-                                hmHmap.Array[y * hmHmap.Width + x1] = usPixel;  //  to heightmap data
+                                hmHmap.Array[y * hmHmap.Width + x] = usPixel;  //  to heightmap data
                             }
                             y++;
                         }
@@ -684,9 +684,9 @@ namespace HMCS
                             else iNumRows = m_iHeight - i * m_iRowsPerStrip;    //  last strip
                         }
 
-                        for (x = 0; x < iNumRows && y < m_iHeight; x++)
+                        for (iRow = 0; iRow < iNumRows && y < m_iHeight; iRow++)
                         {
-                            for (var x1 = 0; x1 < m_iWidth; x1++)
+                            for (x = 0; x < m_iWidth; x++)
                             {
                                 // Three interleaved bytes per pixel, in R, G, B order, as the
                                 // 8,8,8 format requires.
@@ -697,7 +697,7 @@ namespace HMCS
                                 // gives 255, or 65280 after scaling.
                                 usPixel = (ushort)((cR * 30 + cG * 59 + cB * 11) / 100);   //  0.30R + 0.59G + 0.11B
                                 if (m_fAutoScale) usPixel *= 256;           //  optionally scale value from eight to sixteen bits
-                                hmHmap.Array[y * hmHmap.Width + x1] = usPixel;  //  to heightmap data
+                                hmHmap.Array[y * hmHmap.Width + x] = usPixel;  //  to heightmap data
                             }
                             y++;
                         }

@@ -154,35 +154,35 @@ namespace HMCS {
   public void RenderFront(Heightmap hmHmap) {
       int i, j;
       int iTemp;
-      int iMaximum;
-      int iMinimum;
+      int iBottom;
+      int iTop;
       int iWidth;
 
       iWidth = hmHmap.Width;
       for (j = 0; j < iWidth; j++) {
-        // Despite the names, iMaximum collects the lowest sample and iMinimum the highest,
-        // starting from the 16-bit extremes.
-        iMaximum = 65535;
-        iMinimum = 0;
+        // iBottom collects the lowest sample and iTop the highest, starting from the 16-bit
+        // extremes.
+        iBottom = 65535;
+        iTop = 0;
         for (i = 0; i < hmHmap.Length; i++) {
           iTemp = hmHmap.Array[i * iWidth + j];
-          if (iTemp < iMaximum) {
-            iMaximum = iTemp;
+          if (iTemp < iBottom) {
+            iBottom = iTemp;
           }
-          if (iTemp > iMinimum) {
-            iMinimum = iTemp;
+          if (iTemp > iTop) {
+            iTop = iTemp;
           }
         }
 
         // The top byte of the 16-bit altitude becomes a row; subtracting from 255 puts higher
         // ground nearer the top, so the buffer needs at least 256 rows.
-        iMaximum >>= 8;
-        iMinimum >>= 8;
-        iMaximum = 255 - iMaximum;
-        iMinimum = 255 - iMinimum;
+        iBottom >>= 8;
+        iTop >>= 8;
+        iBottom = 255 - iBottom;
+        iTop = 255 - iTop;
 
         // Draws one vertical line per column from the highest row to the lowest, shaded by height.
-        for (i = iMinimum; i <= iMaximum; i++) {
+        for (i = iTop; i <= iBottom; i++) {
           iTemp = 255 - i;
           m_uiBackBufferArray[i * m_iBackBufferWidth + j] = (uint)(0xFF000000L + (iTemp << 16) + (iTemp << 8) + iTemp);
         }
@@ -191,8 +191,8 @@ namespace HMCS {
 
     public void RenderPerspective(Heightmap hmHmap) {
       int i, j;
-      int iMaximum = m_iBackBufferWidth - 1;
-      int iMinimum = m_iBackBufferHeight - 1;
+      int iMaximumX = m_iBackBufferWidth - 1;
+      int iMaximumY = m_iBackBufferHeight - 1;
       int iWidth;
       float sAspectWidth, sAspectHeight;
       SIZE szBackBuffer, szHeightmap;
@@ -276,16 +276,16 @@ namespace HMCS {
             if (x < 0) {
               x = 0;
             }
-            if (x > iMaximum) {
-              x = iMaximum;
+            if (x > iMaximumX) {
+              x = iMaximumX;
             }
             
             int y = (int)pc2Screen[i * iWidth + j].Y;
             if (y < 0) {
               y = 0;
             }
-            if (y > iMinimum) {
-              y = iMinimum;
+            if (y > iMaximumY) {
+              y = iMaximumY;
             }
             
             m_uiBackBufferArray[y * m_iBackBufferWidth + x] = uiColor;
@@ -319,16 +319,16 @@ namespace HMCS {
                 if (x < 0) {
                   x = 0;
                 }
-                if (x > iMaximum) {
-                  x = iMaximum;
+                if (x > iMaximumX) {
+                  x = iMaximumX;
                 }
               
                 int y = pPoints[0].Y;
                 if (y < 0) {
                   y = 0;
                 }
-                if (y > iMinimum) {
-                  y = iMinimum;
+                if (y > iMaximumY) {
+                  y = iMaximumY;
                 }
 
                 m_uiBackBufferArray[y * m_iBackBufferWidth + x] = uiColor;
