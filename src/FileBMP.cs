@@ -189,7 +189,6 @@ GetProperties(string zFilespec)
 	int    nStride;
 	FileStream       fs;
 	BinaryReader     br;
-	Exception        e;
 	byte[]           baPalette;
 
 	fSuccess = false;
@@ -201,8 +200,7 @@ GetProperties(string zFilespec)
 		br = new BinaryReader(fs);
 	}
 	catch (Exception eFileIO) {
-		e = eFileIO;
-		MessageBox.Show(Properties.Resources.strmsgFileOpenError + "\n" + e.Message, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		MessageBox.Show(Properties.Resources.strmsgFileOpenError + "\n" + eFileIO.Message, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		return (false);
 	}
 
@@ -475,8 +473,7 @@ GetProperties(string zFilespec)
 		return (fSuccess);
 	} // fs
 	catch (IOException eFileIO) {
-		e = eFileIO;
-		MessageBox.Show(Properties.Resources.strmsgFileReadError + "\n" + e.Message, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		MessageBox.Show(Properties.Resources.strmsgFileReadError + "\n" + eFileIO.Message, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		return (false);
 	}
 	finally {
@@ -505,7 +502,6 @@ LoadHeightmap(string zFilespec, Heightmap hmHmap)
 	byte[]   baPalette;
 	FileStream       fs;
 	BinaryReader     br;
-	IOException      e;
 
 	try {
 		// Open our heightmap file
@@ -513,8 +509,7 @@ LoadHeightmap(string zFilespec, Heightmap hmHmap)
 		br = new BinaryReader(fs);
 	}
 	catch (IOException eFileIO) {
-		e = eFileIO;
-		MessageBox.Show(Properties.Resources.strmsgFileOpenError + "\n" + e.Message, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		MessageBox.Show(Properties.Resources.strmsgFileOpenError + "\n" + eFileIO.Message, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		return (false);
 	}
 	
@@ -667,8 +662,7 @@ LoadHeightmap(string zFilespec, Heightmap hmHmap)
 		return (true);
 	} // fs
 	catch (IOException eFileIO) {
-		e = eFileIO;
-		MessageBox.Show(Properties.Resources.strmsgFileReadError + "\n" + e.Message, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		MessageBox.Show(Properties.Resources.strmsgFileReadError + "\n" + eFileIO.Message, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		return (false);
 	}
 	finally {
@@ -692,7 +686,6 @@ SaveHeightmap(string zFilespec, Heightmap hmHmap)
 {
 	int      i, j, k, nPadding;
 	int      iWidth, iLength;
-	int      nAltitude;
 	double   dAltitudeFactor;
 	FileStream       fs;
 	BinaryWriter     bw;

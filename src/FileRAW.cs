@@ -50,7 +50,7 @@ namespace HMCS {
 		public bool WriteHeader { get { return m_fWriteHeader; } set { m_fWriteHeader = value; } }
 		public bool GetProperties(string zFilespec, int iFormat) {
 
-			int i, iLength;
+			int iLength;
 			string zTxtFileSpec, zLine, zToken;
 			bool fWidthFound, fHeightFound, fSignFound, fBitsFound, fByteOrderFound;
 			FileStream stmRead;

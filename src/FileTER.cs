@@ -443,13 +443,11 @@ namespace HMCS
 
                     m_usTerXPts = m_usTerSize;
                     // Without XPTS, the width is SIZE + 1 and the height comes from the byte
-                    // count. iFileLen is reused as scratch. Integer division drops 2 padding
-                    // bytes: SIZE 256 gives width 257, and 132098 or 132100 bytes both give 257
-                    // rows.
+                    // count. Integer division drops 2 padding bytes: SIZE 256 gives width 257,
+                    // and 132098 or 132100 bytes both give 257 rows.
                     m_usTerXPts++;
 
-                    iFileLen = iEndChunk / 2 / m_usTerXPts;
-                    m_usTerYPts = (UInt16)iFileLen;
+                    m_usTerYPts = (UInt16)(iEndChunk / 2 / m_usTerXPts);
                 }
                 return true;
             }

@@ -950,8 +950,8 @@ namespace HMCS
                                 WriteIFDResolution(bw, 226);
                                 WriteIFDSoftware(bw, 16, 258);
                                 WriteIFDDatetime(bw, 20, 274);
-                                bw.Write((ushort)(320));        //  color map tag for palette files
-                                bw.Write((ushort)(3));          //  type
+                                bw.Write((ushort)TIFF_TAG_COLORMAP);    //  color map tag for palette files
+                                bw.Write((ushort)TIFF_TYP_SHORT);       //  type
                                 bw.Write((uint)(768));          //  768 entries
                                 // The color map begins right after the 20-byte date string at 274.
                                 // The count 768 is 3 channels of 256 16-bit values, the only count
@@ -1019,8 +1019,8 @@ namespace HMCS
                                 // BitsPerSample is written by hand here because three shorts (6
                                 // bytes) do not fit the 4-byte value field. The entry therefore
                                 // holds an offset (214) instead of the values.
-                                bw.Write((ushort)258);          //  bits per sample value
-                                bw.Write((ushort)(3));          //  unsigned integer datatype
+                                bw.Write((ushort)TIFF_TAG_BITSSAMPLE);  //  bits per sample value
+                                bw.Write((ushort)TIFF_TYP_SHORT);       //  unsigned integer datatype
                                 bw.Write((uint)(3));            //  rgb 8,8,8 lengths
                                 uiOffset = 214;                 //  bitspersample offset
                                 bw.Write((uint)(uiOffset));

@@ -448,7 +448,7 @@ namespace HMCS
                 {
                     // One counter per possible UInt16 value, so any sample indexes the table
                     // directly.
-                    iModeHighest[(Int32)m_usSamplePoints[p]]++;
+                    iModeHighest[m_usSamplePoints[p]]++;
                 }
 
                 // Find the highest point in the histogram.
@@ -490,7 +490,7 @@ namespace HMCS
 
             // No error ...
 
-            return (UInt16)m_usSamplePoints[iIndex];
+            return m_usSamplePoints[iIndex];
         }
 
         // Returns altitude from specified 2D coordinates (X and Y).
@@ -507,7 +507,7 @@ namespace HMCS
 
             // No error ...
 
-            return (UInt16)m_usSamplePoints[(iY * m_iWidth) + iX];
+            return m_usSamplePoints[(iY * m_iWidth) + iX];
         }
         
         //
@@ -554,12 +554,10 @@ namespace HMCS
         AreaIntersect(Area a, Area b)
         {
             Area c = new Area();
-            Int32 iEndLeftA;
-            Int32 iEndLeftB;
             Int32 iEndTopA = a.Top + a.Length - 1;
-            iEndLeftA = a.Left + a.Width - 1;
+            Int32 iEndLeftA = a.Left + a.Width - 1;
             Int32 iEndTopB = b.Top + b.Length - 1;
-            iEndLeftB = b.Left + b.Width - 1;
+            Int32 iEndLeftB = b.Left + b.Width - 1;
 
             if (a.Top < b.Top) c.Top = b.Top; else c.Top = a.Top;      // Largest of the two ::: TOP
 

@@ -9,7 +9,7 @@ namespace HMCS {
 		public void Altitude(Heightmap hmHmap, int iNewAltHigh, int iNewAltLow) {
 
 			int i;
-			UInt16 z16, z16n;
+			UInt16 z16;
 			double dRange, dValue;
 
 			// When the new span equals the old span the map is shifted by a constant offset
